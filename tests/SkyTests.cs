@@ -24,12 +24,12 @@ public class SkyTests
 	public void ShowsTheConstellationInViewOnTheFirstFrame()
 	{
 		SceneRun.Start(1f);
-		SceneRun.LookAtRaDec(83.8f, -5.4f);
+		SceneRun.LookAtRaDec(340f, 20f);
 		Program.Wait(Program.kfFrameTime);
-		Assert.Contains("\"Orion\"", Program.Show());
-		SceneRun.LookAtRaDec(165f, 56f);
+		Assert.Contains("\"Pegasus\"", Program.Show());
+		SceneRun.LookAtRaDec(15f, -48f);
 		Program.Wait(Program.kfFrameTime);
-		Assert.Contains("\"Ursa Major\"", Program.Show());
+		Assert.Contains("\"Phoenix\"", Program.Show());
 		Assert.Empty(SceneRun.errors);
 	}
 
