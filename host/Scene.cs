@@ -11,7 +11,7 @@ public static class Scene
 	/// </summary>
 	public static void Build()
 	{
-		Shader lineShader = Shader.Find("Star Chart/Line");
+		Shader lineShader = Shader.Find("Planetarium/Line");
 
 		GameObject main = new GameObject("SCMain");
 		main.AddComponent<VRManager>();
@@ -45,8 +45,8 @@ public static class Scene
 		lensFlareController.lensFlare = flare.AddComponent<SCLensFlare>();
 		GameObject starRendererObject = new GameObject("StarRenderer");
 		StarRenderer starRenderer = starRendererObject.AddComponent<StarRenderer>();
-		starRenderer.starMaterial = new Material(Shader.Find("Star Chart/Stars"));
-		starRenderer.planetMaterial = new Material(Shader.Find("Star Chart/Planets"));
+		starRenderer.starMaterial = new Material(Shader.Find("Planetarium/Stars"));
+		starRenderer.planetMaterial = new Material(Shader.Find("Planetarium/Planets"));
 		starRenderer.cameraWrapper = cameraWrapper;
 		planets.starRenderer = starRenderer;
 		planets.cameraWrapper = cameraWrapper;
@@ -63,7 +63,7 @@ public static class Scene
 		constellations.cameraWrapper = cameraWrapper;
 		constellations.asterismLinesMaterial = lineMaterial(lineShader, new Color(0.3f, 0.5f, 0.8f, 0.6f));
 		constellations.boundaryLinesMaterial = lineMaterial(lineShader, new Color(0.5f, 0.3f, 0.3f, 0.3f));
-		constellations.imageMaterial = new Material(Shader.Find("Star Chart/Constellation Image"));
+		constellations.imageMaterial = new Material(Shader.Find("Planetarium/Constellation Image"));
 		constellations.asterismLineWidth = 0.004f;
 		constellations.boundaryLineWidth = 0.002f;
 		constellations.boundayLinesDistance = 1000f;
@@ -71,7 +71,7 @@ public static class Scene
 		GameObject skyObject = new GameObject("Sky");
 		// The dome is horizontal: it turns with the camera root, whose up is the zenith in sky view.
 		skyObject.transform.parent = cameraRoot.transform;
-		skyObject.AddComponent<MeshRenderer>().sharedMaterials = new Material[] { new Material(Shader.Find("Star Chart/Sky")), new Material(Shader.Find("Star Chart/Sky Horizon")) };
+		skyObject.AddComponent<MeshRenderer>().sharedMaterials = new Material[] { new Material(Shader.Find("Planetarium/Sky")), new Material(Shader.Find("Planetarium/Sky Horizon")) };
 		Sky sky = skyObject.AddComponent<Sky>();
 		sky.cameraWrapper = cameraWrapper;
 		sky.sunTransform = sunLight.transform;

@@ -120,7 +120,7 @@ public class JourneyTests
 	private static float fly()
 	{
 		Assert.Equal(StateManager.AppState.Flying, StateManager.state);
-		Material probe = new Material(Shader.Find("Star Chart/Planets"));
+		Material probe = new Material(Shader.Find("Planetarium/Planets"));
 		List<Vector4> ranges = new List<Vector4>();
 		float start = Time.time;
 		while (StateManager.state == StateManager.AppState.Flying && Time.time - start < 60f)
