@@ -1,13 +1,12 @@
 // Stand-in for the Unity engine: AudioClip, AudioSource (its state follows game time) and AudioMixer; no sound is made.
 namespace UnityEngine {
 	public sealed class AudioClip : Object {
-		public int samples { get; private set; }
 		public int frequency { get; private set; }
-		public float length => (float)samples / frequency;
+		public float length { get; private set; }
 
 		// Clips are silent: only their name and length are kept.
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) {
-			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
+			return new AudioClip { name = name, frequency = frequency, length = (float)lengthSamples / frequency };
 		}
 	}
 

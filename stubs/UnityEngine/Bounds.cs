@@ -10,8 +10,8 @@ namespace UnityEngine {
 		public Vector3 center { get { return mCenter; } set { mCenter = value; } }
 		public Vector3 size { get { return mExtents * 2f; } set { mExtents = value * 0.5f; } }
 		public Vector3 extents { get { return mExtents; } }
-		public Vector3 min { get { return mCenter - mExtents; } }
-		public Vector3 max { get { return mCenter + mExtents; } }
+		Vector3 min { get { return mCenter - mExtents; } }
+		Vector3 max { get { return mCenter + mExtents; } }
 
 		public void SetMinMax(Vector3 min, Vector3 max) { mExtents = (max - min) * 0.5f; mCenter = min + mExtents; }
 		public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }

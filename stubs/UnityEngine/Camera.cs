@@ -8,8 +8,6 @@ namespace UnityEngine {
 		public float farClipPlane { get; set; } = 1000f;
 		// Width over height of the screen.
 		public float aspect => (float)Screen.width / Screen.height;
-		public int pixelWidth => Screen.width;
-		public int pixelHeight => Screen.height;
 		// The first enabled camera of an active object tagged MainCamera.
 		public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 
@@ -29,7 +27,7 @@ namespace UnityEngine {
 		}
 
 		public Vector3 ScreenToViewportPoint(Vector3 position) {
-			return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z);
+			return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
 		}
 
 		// From the near plane through the screen point, away from the camera.

@@ -7,7 +7,7 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public bool CompareTag(string tag) => gameObject.tag == tag;
+		internal bool CompareTag(string tag) => gameObject.tag == tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 	}

@@ -10,7 +10,7 @@ namespace UnityEngine {
 		public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null", "");
 		public static void LogWarning(object message) => Write(LogType.Warning, message?.ToString() ?? "Null", "");
 		public static void LogError(object message) => Write(LogType.Error, message?.ToString() ?? "Null", new StackTrace(1, true).ToString());
-		public static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
+		internal static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
 		// Pauses the editor; a player goes on.
 		public static void Break() { }
 

@@ -16,7 +16,7 @@ namespace UnityEngine {
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
-		public bool activeSelf { get; private set; } = true;
+		internal bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		// Activating wakes the components that were added while the object was inactive.

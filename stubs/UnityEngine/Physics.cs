@@ -21,7 +21,7 @@ namespace UnityEngine {
 	public struct RaycastHit {
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
+		internal float distance { get; set; }
 	}
 
 	public class Collider : Component {
@@ -29,8 +29,8 @@ namespace UnityEngine {
 	}
 
 	public class SphereCollider : Collider {
-		public Vector3 center { get; }
-		public float radius { get; } = 0.5f;
+		internal Vector3 center { get; }
+		internal float radius { get; } = 0.5f;
 	}
 
 	public class Rigidbody : Component {

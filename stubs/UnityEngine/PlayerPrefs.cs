@@ -14,7 +14,7 @@ namespace UnityEngine {
 			sValues[key] = value.ToString();
 			Save();
 		}
-		public static void Save() { if (sFile != null) File.WriteAllLines(sFile, sValues.Select(p => p.Key + "=" + p.Value)); }
+		static void Save() { if (sFile != null) File.WriteAllLines(sFile, sValues.Select(p => p.Key + "=" + p.Value)); }
 
 		// Host: loads the file now, if it exists, and saves there from now on.
 		public static void UseFile(string path) {

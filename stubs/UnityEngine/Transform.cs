@@ -49,7 +49,7 @@ namespace UnityEngine {
 			get => mParent == null ? localRotation : mParent.rotation * localRotation;
 			set => localRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value;
 		}
-		public Vector3 lossyScale => mParent == null ? localScale : Vector3.Scale(mParent.lossyScale, localScale);
+		internal Vector3 lossyScale => mParent == null ? localScale : Vector3.Scale(mParent.lossyScale, localScale);
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 up => rotation * Vector3.up;
 
