@@ -43,7 +43,7 @@ namespace UnityEngine {
 			objects.RemoveAll(g => g.destroyed);
 		}
 
-		// Host: a fresh, empty scene; every object is destroyed at once, time, input and preferences start over.
+		// Tests: a fresh, empty scene; every object is destroyed at once, time, input and preferences start over.
 		public static void Reset() {
 			foreach (GameObject g in objects) Mark(g);
 			objects.Clear();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input (keys, mouse buttons, axes, compass, Android location service), fed by the host between frames.
+// Stand-in for the Unity engine: Input (keys and mouse buttons fed by the host between frames, Android location service; axes and compass heading read 0).
 using System.Collections.Generic;
 
 namespace UnityEngine {
