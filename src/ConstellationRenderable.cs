@@ -42,12 +42,12 @@ public class ConstellationRenderable
         private Material mMaterial;
         private Color mDefaultColor;
 
-        public MaterialWithOpacity(Material material) : this()
+        public MaterialWithOpacity(Material material)
         {
             commonInit(material);
         }
 
-        public MaterialWithOpacity(Material material, Texture texture) : this()
+        public MaterialWithOpacity(Material material, Texture texture)
         {
             commonInit(material);
 
