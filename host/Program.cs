@@ -26,6 +26,8 @@ public static class Program
 		}
 
 		Scene.Build();
+		// The headset is there before the first frame too (VRManager's Create then keeps it).
+		Cardboard.Create();
 		string line;
 		while ((line = input.ReadLine()) != null)
 		{
@@ -67,8 +69,6 @@ public static class Program
 	/// <summary>Turns the headset: yaw degrees to the right, pitch degrees up.</summary>
 	public static void Look(float yaw, float pitch)
 	{
-		// The headset is there before the first frame too (Create makes the SDK object once).
-		Cardboard.Create();
 		Cardboard.SDK.HeadPose.Orientation = Quaternion.Euler(-pitch, yaw, 0f);
 	}
 
