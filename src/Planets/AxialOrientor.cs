@@ -1,7 +1,8 @@
 using System;
 using UnityEngine;
 
-namespace Planets {
+namespace Planets
+{
 	/// <summary>
 	/// Turns a body every frame: its model +Y (polar axis) toward the pole RA/Dec of its
 	/// AxialOrientation, its model +Z (longitude 0 of SurfaceDetail normals) starting at the node
@@ -9,7 +10,8 @@ namespace Planets {
 	/// the orientation's rotationOffset (radians). World space is the stars' frame: equatorial
 	/// (x, y, z) as (−x, z, −y), which the ecliptic-rotated Planets transform also gives the bodies.
 	/// </summary>
-	public class AxialOrientor : MonoBehaviour {
+	public class AxialOrientor : MonoBehaviour
+	{
 		public AxialOrientation axialOrientation;
 		public double siderealRotationPeriod;
 		/// <summary>
@@ -22,7 +24,8 @@ namespace Planets {
 		// hold no other body's prime meridian, so they start from the same angle.
 		private const float kfSpinAtJ2000 = 280.46061837f;
 
-		private void LateUpdate() {
+		private void LateUpdate()
+		{
 			float ra = axialOrientation.tiltRA * Mathf.Deg2Rad;
 			Vector3 pole = Vector3Extensions.SphericalToEuler(axialOrientation.tiltRA + 180f, 90f - axialOrientation.tiltDec);
 			Vector3 node = new Vector3(Mathf.Sin(ra), 0f, -Mathf.Cos(ra));

@@ -1,7 +1,9 @@
 using System;
 
-namespace Planets {
-	public static class EarthPopulation {
+namespace Planets
+{
+	public static class EarthPopulation
+	{
 		/// <summary>
 		/// World population at mid-year: United Nations, "The World at Six Billion" (1999) for 1800–1900,
 		/// World Population Prospects 2019 (medium variant from 2030) for 1950–2100.
@@ -13,11 +15,13 @@ namespace Planets {
 		/// <summary>
 		/// Linear between the estimates, held at the first and last outside them.
 		/// </summary>
-		public static ulong GetPopulationForDate(double jd) {
+		public static ulong GetPopulationForDate(double jd)
+		{
 			// Years counted from 1 July, as the estimates are.
 			double year = 1999.5 + (jd - TimeManager.J2000) / 365.25;
 			int k = 1;
-			while (k < saYears.Length - 1 && year > saYears[k]) {
+			while (k < saYears.Length - 1 && year > saYears[k])
+			{
 				k++;
 			}
 			double t = Math.Clamp((year - saYears[k - 1]) / (saYears[k] - saYears[k - 1]), 0.0, 1.0);

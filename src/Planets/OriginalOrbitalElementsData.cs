@@ -1,12 +1,15 @@
 using System.Collections.Generic;
 
-namespace Planets {
-	public static class OriginalOrbitalElementsData {
+namespace Planets
+{
+	public static class OriginalOrbitalElementsData
+	{
 		/// <summary>
 		/// The published low-precision elements for the day number d = JD − 2451543.5 (equinox of
 		/// date). Earth takes the Sun's apparent orbit; the Sun has no parent and zero elements.
 		/// </summary>
-		public static void AssignOrbitalElementsToPlanets(Dictionary<Names, Planet> bodies) {
+		public static void AssignOrbitalElementsToPlanets(Dictionary<Names, Planet> bodies)
+		{
 			bodies[Names.Sun].AssignOrbitalElements(Names.Undefined, new OrbitalElements());
 			// N, i, w, a, e, M: each its value at d = 0, then its rate per day
 			bodies[Names.Mercury].AssignOrbitalElements(Names.Sun, new OrbitalElements( 48.3313,  3.24587e-5,  7.0047,  5.00e-8,   29.1241,  1.01444e-5,  0.387098,  0,         0.205635,  5.59e-10,  168.6562, 4.0923344368));

@@ -1,18 +1,21 @@
 using System;
 
-namespace Planets {
-	public static class PlutoOrbitSolver {
+namespace Planets
+{
+	public static class PlutoOrbitSolver
+	{
 		private const double kDeg = Math.PI / 180.0;
 
-		public static double eccentricity { get { return 0.2488; } }
-		public static double orbitalPeriodDays { get { return 90560.0; } }
+		public static double eccentricity => 0.2488;
+		public static double orbitalPeriodDays => 90560.0;
 
 		/// <summary>
 		/// Heliocentric ecliptic position (AU, stored as (−X, Z, −Y)) from the published periodic
 		/// series for Pluto, d = JD − 2451543.5, valid about 1885–2099. The series is referred to
 		/// the equinox of 2000.0.
 		/// </summary>
-		public static Vector3Double CalculateEclipticRectangularCoordinates(double d) {
+		public static Vector3Double CalculateEclipticRectangularCoordinates(double d)
+		{
 			double S = (50.03 + 0.033459652 * d) * kDeg;
 			double P = (238.95 + 0.003968789 * d) * kDeg;
 			double lon = 238.9508 + 0.00400703 * d

@@ -1,7 +1,8 @@
-// Stands in for the Google Cardboard SDK for Unity (Cardboard, Pose3D, StereoController): only what the project calls, driven by the host.
+// Stand-in for the Google Cardboard SDK for Unity (Cardboard, Pose3D, StereoController): only what the project calls, driven by the host.
 using UnityEngine;
 
-public class Cardboard : MonoBehaviour {
+public class Cardboard : MonoBehaviour
+{
 	public static Cardboard SDK { get; private set; }
 
 	public bool VRModeEnabled { get; } = true;
@@ -15,26 +16,29 @@ public class Cardboard : MonoBehaviour {
 	private int mTriggerFrame = -1;
 
 	// True during the one frame after the host's PullTrigger.
-	public bool Triggered {
-		get { return Time.frameCount == mTriggerFrame; }
-	}
+	public bool Triggered => Time.frameCount == mTriggerFrame;
 
-	public void PullTrigger() {
+	public void PullTrigger()
+	{
 		mTriggerFrame = Time.frameCount + 1;
 	}
 
-	public static void Create() {
-		if (SDK == null) {
+	public static void Create()
+	{
+		if (SDK == null)
+		{
 			SDK = new GameObject("Cardboard").AddComponent<Cardboard>();
 		}
 	}
 }
 
-public class Pose3D {
+public class Pose3D
+{
 	public Quaternion Orientation { get; set; } = Quaternion.identity;
 	public Vector3 Position { get; }
 }
 
-public class StereoController : MonoBehaviour {
+public class StereoController : MonoBehaviour
+{
 	public bool keepStereoUpdated;
 }

@@ -5,8 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace UnityEngine {
-	public static class EngineLoop {
+namespace UnityEngine
+{
+	public static class EngineLoop
+	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		// Every live component, in the order it was added: the order of its messages.
 		internal static readonly List<Component> components = new List<Component>();
@@ -17,35 +19,44 @@ namespace UnityEngine {
 		static readonly Dictionary<Type, MethodInfo[]> sMessages = new Dictionary<Type, MethodInfo[]>();
 
 		// One frame: Start for the behaviours that have not had it, Update, coroutines, LateUpdate, then the objects destroyed during the frame go.
-		public static void RunFrame(float deltaTime) {
+		public static void RunFrame(float deltaTime)
+		{
 			Time.frameCount++;
 			Time.deltaTime = deltaTime;
 			Time.now += deltaTime;
 			Input.NextFrame();
-			for (int i = 0; i < components.Count; i++) {
+			for (int i = 0; i < components.Count; i++)
+			{
 				Component c = components[i];
-				if (!c.started && c.awoken && Runs(c)) {
+				if (!c.started && c.awoken && Runs(c))
+				{
 					c.started = true;
 					Send(c, START);
 				}
 			}
 			SendAll(UPDATE);
-			for (int i = 0, n = sCoroutines.Count; i < n; i++) {
+			for (int i = 0, n = sCoroutines.Count; i < n; i++)
+			{
 				Coroutine co = sCoroutines[i];
-				if (!co.owner || !co.owner.gameObject.activeInHierarchy) co.done = true;
-				else if (Time.frameCount > co.frame && Time.now >= co.until) Step(co);
+				if (!co.owner || !co.owner.gameObject.activeInHierarchy)
+					co.done = true;
+				else if (Time.frameCount > co.frame && Time.now >= co.until)
+					Step(co);
 			}
 			sCoroutines.RemoveAll(co => co.done);
 			SendAll(LATE_UPDATE);
-			foreach (Object o in doomed) Kill(o);
+			foreach (Object o in doomed)
+				Kill(o);
 			doomed.Clear();
 			components.RemoveAll(c => c.destroyed);
 			objects.RemoveAll(g => g.destroyed);
 		}
 
 		// Tests: a fresh, empty scene; every object is destroyed at once, time, input and preferences start over.
-		public static void Reset() {
-			foreach (GameObject g in objects) Mark(g);
+		public static void Reset()
+		{
+			foreach (GameObject g in objects)
+				Mark(g);
 			objects.Clear();
 			components.Clear();
 			doomed.Clear();
@@ -59,46 +70,64 @@ namespace UnityEngine {
 
 		static bool Runs(Component c) => (!(c is Behaviour b) || b.enabled) && c.gameObject.activeInHierarchy;
 
-		static void SendAll(int message) {
-			for (int i = 0, n = components.Count; i < n; i++) if (components[i].started && Runs(components[i])) Send(components[i], message);
+		static void SendAll(int message)
+		{
+			for (int i = 0, n = components.Count; i < n; i++)
+				if (components[i].started && Runs(components[i]))
+					Send(components[i], message);
 		}
 
-		internal static void Awake(Component c) {
+		internal static void Awake(Component c)
+		{
 			c.awoken = true;
 			Send(c, AWAKE);
 		}
 
 		// Messages are found by name with no parameters, private ones of base classes too; what they return is ignored. An exception is logged and the frame goes on.
-		static void Send(Component c, int message) {
+		static void Send(Component c, int message)
+		{
 			Type type = c.GetType();
-			if (!sMessages.TryGetValue(type, out MethodInfo[] methods)) sMessages[type] = methods = sMessageNames.Select(name => Find(type, name)).ToArray();
-			try {
+			if (!sMessages.TryGetValue(type, out MethodInfo[] methods))
+				sMessages[type] = methods = sMessageNames.Select(name => Find(type, name)).ToArray();
+			try
+			{
 				methods[message]?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null);
-			} catch (Exception e) {
+			}
+			catch (Exception e)
+			{
 				Debug.LogException(e);
 			}
 		}
 
-		static MethodInfo Find(Type type, string name) {
-			for (Type t = type; t != typeof(Component); t = t.BaseType) {
+		static MethodInfo Find(Type type, string name)
+		{
+			for (Type t = type; t != typeof(Component); t = t.BaseType)
+			{
 				MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (m != null) return m;
+				if (m != null)
+					return m;
 			}
 			return null;
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		{
 			Coroutine co = new Coroutine { owner = owner, routine = routine };
 			Step(co);
-			if (!co.done) sCoroutines.Add(co);
+			if (!co.done)
+				sCoroutines.Add(co);
 			return co;
 		}
 
 		// Runs to the next yield: null (or anything else, an AsyncOperation too) waits a frame, WaitForSeconds game time.
-		static void Step(Coroutine co) {
-			try {
+		static void Step(Coroutine co)
+		{
+			try
+			{
 				co.done = !co.routine.MoveNext();
-			} catch (Exception e) {
+			}
+			catch (Exception e)
+			{
 				Debug.LogException(e);
 				co.done = true;
 			}
@@ -106,21 +135,30 @@ namespace UnityEngine {
 			co.until = !co.done && co.routine.Current is WaitForSeconds w ? Time.now + w.seconds : 0;
 		}
 
-		static void Kill(Object o) {
-			if (o is GameObject g) {
-				if (g.destroyed) return;
+		static void Kill(Object o)
+		{
+			if (o is GameObject g)
+			{
+				if (g.destroyed)
+					return;
 				g.transform.Link(null);
 				Mark(g);
-			} else {
+			}
+			else
+			{
 				o.destroyed = true;
-				if (o is Component c) c.gameObject.components.Remove(c);
+				if (o is Component c)
+					c.gameObject.components.Remove(c);
 			}
 		}
 
-		static void Mark(GameObject g) {
+		static void Mark(GameObject g)
+		{
 			g.destroyed = true;
-			foreach (Component c in g.components) c.destroyed = true;
-			foreach (Transform t in g.transform.children) Mark(t.gameObject);
+			foreach (Component c in g.components)
+				c.destroyed = true;
+			foreach (Transform t in g.transform.children)
+				Mark(t.gameObject);
 		}
 	}
 }

@@ -1,18 +1,22 @@
 // Stand-in for the Unity engine: Material (properties kept by name), Shader (found by name), Texture and Texture2D (nothing is drawn).
 using System.Collections.Generic;
 
-namespace UnityEngine {
-	public class Material : Object {
+namespace UnityEngine
+{
+	public class Material : Object
+	{
 		readonly Dictionary<string, object> mProperties;
 
 		public Shader shader { get; set; }
 
-		public Material(Shader shader) {
+		public Material(Shader shader)
+		{
 			this.shader = shader;
 			mProperties = new Dictionary<string, object>();
 		}
 
-		public Material(Material source) {
+		public Material(Material source)
+		{
 			shader = source.shader;
 			name = source.name;
 			mProperties = new Dictionary<string, object>(source.mProperties);
@@ -32,14 +36,17 @@ namespace UnityEngine {
 		public Texture mainTexture { set => SetTexture("_MainTex", value); }
 	}
 
-	public sealed class Shader : Object {
+	public sealed class Shader : Object
+	{
 		static readonly Dictionary<string, Shader> sShaders = new Dictionary<string, Shader>();
 
 		Shader() { }
 
 		// Any name is found; the same name gives the same shader.
-		public static Shader Find(string name) {
-			if (!sShaders.TryGetValue(name, out Shader shader)) sShaders[name] = shader = new Shader { name = name };
+		public static Shader Find(string name)
+		{
+			if (!sShaders.TryGetValue(name, out Shader shader))
+				sShaders[name] = shader = new Shader { name = name };
 			return shader;
 		}
 
@@ -48,11 +55,13 @@ namespace UnityEngine {
 		public static void DisableKeyword(string keyword) { }
 	}
 
-	public class Texture : Object {
+	public class Texture : Object
+	{
 		public float mipMapBias { get; set; }
 	}
 
-	public class Texture2D : Texture {
+	public class Texture2D : Texture
+	{
 		public Texture2D(int width, int height) { }
 	}
 }

@@ -8,10 +8,7 @@ namespace UnityEngine
 		// Column-major, as Unity.
 		internal float m00, m10, m20, m30, m01, m11, m21, m31, m02, m12, m22, m32, m03, m13, m23, m33;
 
-		public static Matrix4x4 identity
-		{
-			get { return new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f }; }
-		}
+		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
 
 		public void SetRow(int i, Vector4 v)
 		{

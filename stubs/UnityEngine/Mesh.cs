@@ -2,8 +2,10 @@
 using System.Collections.Generic;
 using UnityEngine.Rendering;
 
-namespace UnityEngine {
-	public sealed class Mesh : Object {
+namespace UnityEngine
+{
+	public sealed class Mesh : Object
+	{
 		Vector3[] mVertices = new Vector3[0], mNormals = new Vector3[0];
 		Vector2[] mUv = new Vector2[0];
 		Vector4[] mTangents = new Vector4[0];
@@ -21,10 +23,13 @@ namespace UnityEngine {
 		public Bounds bounds { get; set; }
 		public int vertexCount => mVertices.Length;
 
-		public int subMeshCount {
+		public int subMeshCount
+		{
 			get => mSubMeshes.Count;
-			set {
-				while (mSubMeshes.Count < value) mSubMeshes.Add(new int[0]);
+			set
+			{
+				while (mSubMeshes.Count < value)
+					mSubMeshes.Add(new int[0]);
 				mSubMeshes.RemoveRange(value, mSubMeshes.Count - value);
 			}
 		}
@@ -35,15 +40,18 @@ namespace UnityEngine {
 		public int[] GetIndices(int submesh) => Copy(mSubMeshes[submesh]);
 		public void SetTriangles(int[] triangles, int submesh) => mSubMeshes[submesh] = Copy(triangles);
 
-		public void RecalculateBounds() {
+		public void RecalculateBounds()
+		{
 			Bounds b = new Bounds(mVertices.Length > 0 ? mVertices[0] : Vector3.zero, Vector3.zero);
-			foreach (Vector3 v in mVertices) b.Encapsulate(v);
+			foreach (Vector3 v in mVertices)
+				b.Encapsulate(v);
 			bounds = b;
 		}
 
 		public void Optimize() { }
 
-		public void Clear() {
+		public void Clear()
+		{
 			mVertices = mNormals = new Vector3[0];
 			mUv = new Vector2[0];
 			mTangents = new Vector4[0];
@@ -53,30 +61,38 @@ namespace UnityEngine {
 		}
 	}
 
-	public sealed class MeshFilter : Component {
+	public sealed class MeshFilter : Component
+	{
 		public Mesh sharedMesh { get; set; }
 		// A new empty mesh when none is assigned.
 		public Mesh mesh { get => sharedMesh ??= new Mesh(); set => sharedMesh = value; }
 	}
 
-	public class Renderer : Component {
+	public class Renderer : Component
+	{
 		Material[] mMaterials = new Material[0];
 		Material mInstance;
 
 		public Material[] sharedMaterials { get => (Material[])mMaterials.Clone(); set => mMaterials = (Material[])value.Clone(); }
-		public Material sharedMaterial {
+		public Material sharedMaterial
+		{
 			get => mMaterials.Length > 0 ? mMaterials[0] : null;
-			set {
-				if (mMaterials.Length == 0) mMaterials = new Material[1];
+			set
+			{
+				if (mMaterials.Length == 0)
+					mMaterials = new Material[1];
 				mMaterials[0] = value;
 			}
 		}
 
 		// Reading gives this renderer its own copy of the shared material, made once per material assigned.
-		public Material material {
-			get {
+		public Material material
+		{
+			get
+			{
 				Material m = sharedMaterial;
-				if (m == null || m == mInstance) return m;
+				if (m == null || m == mInstance)
+					return m;
 				return sharedMaterial = mInstance = new Material(m) { name = m.name + " (Instance)" };
 			}
 			set => sharedMaterial = value;
@@ -91,7 +107,8 @@ namespace UnityEngine {
 	public class MeshRenderer : Renderer { }
 }
 
-namespace UnityEngine.Rendering {
+namespace UnityEngine.Rendering
+{
 	public enum ShadowCastingMode { Off, On }
 	public enum ReflectionProbeUsage { Off, BlendProbes }
 }

@@ -1,11 +1,17 @@
 // Stand-in for the Unity engine: Ray.
-namespace UnityEngine {
-	public struct Ray {
+namespace UnityEngine
+{
+	public struct Ray
+	{
 		Vector3 mOrigin, mDirection;
 
-		public Ray(Vector3 origin, Vector3 direction) { mOrigin = origin; mDirection = direction.normalized; }
+		public Ray(Vector3 origin, Vector3 direction)
+		{
+			mOrigin = origin;
+			mDirection = direction.normalized;
+		}
 
-		public Vector3 origin { get { return mOrigin; } set { mOrigin = value; } }
-		public Vector3 direction { get { return mDirection; } set { mDirection = value.normalized; } }
+		public Vector3 origin { get => mOrigin; set => mOrigin = value; }
+		public Vector3 direction { get => mDirection; set => mDirection = value.normalized; }
 	}
 }

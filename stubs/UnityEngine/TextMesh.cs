@@ -1,8 +1,10 @@
 // Stand-in for the Unity engine: TextMesh, 3D text that keeps what is set on it (nothing is drawn).
-namespace UnityEngine {
+namespace UnityEngine
+{
 	// Adding a TextMesh adds its MeshRenderer, which shows the default font's material.
 	[RequireComponent(typeof(MeshRenderer))]
-	public sealed class TextMesh : Component {
+	public sealed class TextMesh : Component
+	{
 		static Material sFontMaterial;
 
 		public string text { get; set; } = "Hello World";
@@ -12,9 +14,11 @@ namespace UnityEngine {
 		public TextAlignment alignment { get; set; } = TextAlignment.Left;
 		public Color color { get; set; } = Color.white;
 
-		void Awake() {
+		void Awake()
+		{
 			MeshRenderer renderer = GetComponent<MeshRenderer>();
-			if (renderer.sharedMaterial == null) renderer.sharedMaterial = sFontMaterial ??= new Material(Shader.Find("GUI/Text Shader")) { name = "Font Material" };
+			if (renderer.sharedMaterial == null)
+				renderer.sharedMaterial = sFontMaterial ??= new Material(Shader.Find("GUI/Text Shader")) { name = "Font Material" };
 		}
 	}
 

@@ -1,10 +1,12 @@
 // Stand-in for the Unity engine: Transform, the position, rotation and scale of an object relative to its parent, and the hierarchy.
 using System.Collections.Generic;
 
-namespace UnityEngine {
+namespace UnityEngine
+{
 	public enum Space { World, Self }
 
-	public class Transform : Component {
+	public class Transform : Component
+	{
 		Transform mParent;
 		Quaternion mLocalRotation = Quaternion.identity;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -14,18 +16,22 @@ namespace UnityEngine {
 		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = Vector3.one;
 		// Kept normalised, as in Unity.
-		public Quaternion localRotation {
+		public Quaternion localRotation
+		{
 			get => mLocalRotation;
-			set {
+			set
+			{
 				float n = Mathf.Sqrt(Quaternion.Dot(value, value));
 				mLocalRotation = n > 0f ? new Quaternion(value.x / n, value.y / n, value.z / n, value.w / n) : value;
 			}
 		}
 
 		// Setting keeps the world position, rotation and scale.
-		public Transform parent {
+		public Transform parent
+		{
 			get => mParent;
-			set {
+			set
+			{
 				Vector3 p = position, s = lossyScale;
 				Quaternion r = rotation;
 				Link(value);
@@ -35,17 +41,20 @@ namespace UnityEngine {
 			}
 		}
 
-		internal void Link(Transform p) {
+		internal void Link(Transform p)
+		{
 			mParent?.children.Remove(this);
 			mParent = p;
 			p?.children.Add(this);
 		}
 
-		public Vector3 position {
+		public Vector3 position
+		{
 			get => mParent == null ? localPosition : mParent.TransformPoint(localPosition);
 			set => localPosition = mParent == null ? value : mParent.InverseTransformPoint(value);
 		}
-		public Quaternion rotation {
+		public Quaternion rotation
+		{
 			get => mParent == null ? localRotation : mParent.rotation * localRotation;
 			set => localRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value;
 		}
@@ -55,15 +64,19 @@ namespace UnityEngine {
 
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
 
-		public Vector3 TransformPoint(Vector3 p) {
+		public Vector3 TransformPoint(Vector3 p)
+		{
 			p = localPosition + localRotation * Vector3.Scale(localScale, p);
 			return mParent == null ? p : mParent.TransformPoint(p);
 		}
-		public Vector3 InverseTransformPoint(Vector3 p) {
-			if (mParent != null) p = mParent.InverseTransformPoint(p);
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			if (mParent != null)
+				p = mParent.InverseTransformPoint(p);
 			return Div(Quaternion.Inverse(localRotation) * (p - localPosition), localScale);
 		}
-		public Vector3 TransformVector(Vector3 v) {
+		public Vector3 TransformVector(Vector3 v)
+		{
 			v = localRotation * Vector3.Scale(localScale, v);
 			return mParent == null ? v : mParent.TransformVector(v);
 		}
@@ -74,18 +87,23 @@ namespace UnityEngine {
 		public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(Quaternion.Euler(xAngle, yAngle, zAngle), Space.Self);
 		public void Rotate(Vector3 axis, float angle, Space relativeTo) => Rotate(Quaternion.AngleAxis(angle, axis), relativeTo);
 
-		void Rotate(Quaternion q, Space relativeTo) {
-			if (relativeTo == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
+		void Rotate(Quaternion q, Space relativeTo)
+		{
+			if (relativeTo == Space.Self)
+				localRotation = localRotation * q;
+			else
+				rotation = q * rotation;
 		}
 
 		public void Translate(float x, float y, float z) => position += TransformDirection(new Vector3(x, y, z));
 
 		// Turns the forward axis toward the point, the up axis toward worldUp; nothing happens when the point is here.
 		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
+		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		{
 			Vector3 d = worldPosition - position;
-			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
+			if (d != Vector3.zero)
+				rotation = Quaternion.LookRotation(d, worldUp);
 		}
 	}
 }

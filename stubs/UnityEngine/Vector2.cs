@@ -2,27 +2,37 @@
 using System;
 using System.Globalization;
 
-namespace UnityEngine {
-	public struct Vector2 : IEquatable<Vector2> {
+namespace UnityEngine
+{
+	public struct Vector2 : IEquatable<Vector2>
+	{
 		public float x, y;
 
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
 
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+		public static Vector2 zero => new Vector2(0f, 0f);
 
-		public void Set(float newX, float newY) { x = newX; y = newY; }
-		public float sqrMagnitude { get { return x * x + y * y; } }
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+		public void Set(float newX, float newY)
+		{
+			x = newX;
+			y = newY;
+		}
+		public float sqrMagnitude => x * x + y * y;
+		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 
-		public bool Equals(Vector2 o) { return x.Equals(o.x) && y.Equals(o.y); }
-		public override bool Equals(object o) { return o is Vector2 v && Equals(v); }
-		public override int GetHashCode() { return HashCode.Combine(x, y); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
+		public bool Equals(Vector2 o) => x.Equals(o.x) && y.Equals(o.y);
+		public override bool Equals(object o) => o is Vector2 v && Equals(v);
+		public override int GetHashCode() => HashCode.Combine(x, y);
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 	}
 }
