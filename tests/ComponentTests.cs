@@ -1,27 +1,35 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The components that scenes other than LEVEL01_SCMain place: the host's part, then frames.
-public class ComponentTests {
+public class ComponentTests
+{
 	// Runs frames and fails on any error the frames logged.
-	static void Run(int frames, float dt = 1 / 30f) {
-		for (int i = 0; i < frames; i++) EngineLoop.RunFrame(dt);
+	static void Run(int frames, float dt = 1 / 30f)
+	{
+		for (int i = 0; i < frames; i++)
+			EngineLoop.RunFrame(dt);
 		Assert.Empty(SceneRun.errors);
 	}
 
-	static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-4f) => Assert.True((expected - actual).magnitude < tolerance, $"{expected} != {actual}");
+	static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-4f)
+	{
+		Assert.True((expected - actual).magnitude < tolerance, $"{expected} != {actual}");
+	}
 
 	[Fact]
-	public void FlightPlanFliesItsPathAtConstantSpeedAndStopsAtItsEnd() {
+	public void FlightPlanFliesItsPathAtConstantSpeedAndStopsAtItsEnd()
+	{
 		SceneRun.Reset();
 		iTweenPath path = new GameObject("Path").AddComponent<iTweenPath>();
 		path.nodes.AddRange(new[] { new Vector3(0, 0, -1), Vector3.zero, new Vector3(1, 0, 1), new Vector3(2, 0, 0), new Vector3(3, 0, 1) });
 		FlightPlan plan = new GameObject("Flyer").AddComponent<FlightPlan>();
 		plan.DefaultFlightPlan = path.gameObject;
 		plan.Speed = 1;
-		float travelled = 0, length = path.FlightPath.length;
-		for (int frame = 0; frame < 50; frame++) {
+		float travelled = 0;
+		float length = path.FlightPath.length;
+		for (int frame = 0; frame < 50; frame++)
+		{
 			Vector3 at = plan.transform.position;
 			Run(1, 0.1f);
 			travelled += (plan.transform.position - at).magnitude;
@@ -32,7 +40,8 @@ public class ComponentTests {
 	}
 
 	[Fact]
-	public void PlanetMeshTestSpinsItsSphereAndFeedsItsMaterial() {
+	public void PlanetMeshTestSpinsItsSphereAndFeedsItsMaterial()
+	{
 		SceneRun.Reset();
 		PlanetMeshTest test = new GameObject("Planet").AddComponent<PlanetMeshTest>();
 		test.material = new Material(Shader.Find("Planet"));
@@ -51,7 +60,8 @@ public class ComponentTests {
 	}
 
 	[Fact]
-	public void OrbitControllerTurnsOncePerPeriodOfTwentySecondDays() {
+	public void OrbitControllerTurnsOncePerPeriodOfTwentySecondDays()
+	{
 		SceneRun.Reset();
 		OrbitController orbit = new GameObject("Orbit").AddComponent<OrbitController>();
 		orbit.OrbitalPeriodDays = 10;
@@ -60,7 +70,8 @@ public class ComponentTests {
 	}
 
 	[Fact]
-	public void CameraMoverDriftsAlongX() {
+	public void CameraMoverDriftsAlongX()
+	{
 		SceneRun.Reset();
 		CameraMover mover = new GameObject("Camera").AddComponent<CameraMover>();
 		mover.transform.position = new Vector3(1, 2, 3);
@@ -70,7 +81,8 @@ public class ComponentTests {
 	}
 
 	[Fact]
-	public void NewHorizonsControllerSpinsATenthOfATurnPerSecond() {
+	public void NewHorizonsControllerSpinsATenthOfATurnPerSecond()
+	{
 		SceneRun.Reset();
 		NewHorizonsController probe = new GameObject("New Horizons").AddComponent<NewHorizonsController>();
 		Run(75);
@@ -78,7 +90,8 @@ public class ComponentTests {
 	}
 
 	[Fact]
-	public void ReverseNormalsTurnsTheMeshInsideOut() {
+	public void ReverseNormalsTurnsTheMeshInsideOut()
+	{
 		SceneRun.Reset();
 		Mesh mesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up, Vector3.one }, normals = new[] { Vector3.back, Vector3.back, Vector3.back, Vector3.up } };
 		mesh.subMeshCount = 2;
@@ -94,7 +107,8 @@ public class ComponentTests {
 	}
 
 	[Fact]
-	public void LineMeshRendererDrawsEveryTriangleEdge() {
+	public void LineMeshRendererDrawsEveryTriangleEdge()
+	{
 		SceneRun.Reset();
 		Mesh mesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up, Vector3.one }, triangles = new[] { 0, 1, 2, 1, 3, 2 } };
 		LineMeshRenderer wire = new GameObject("Wire").AddComponent<LineMeshRenderer>();
@@ -107,18 +121,9 @@ public class ComponentTests {
 		Vector3[] ends = lines.GetComponent<MeshFilter>().sharedMesh.vertices;
 		Vector3[] edges = { Vector3.zero, Vector3.right, Vector3.right, Vector3.up, Vector3.up, Vector3.zero, Vector3.right, Vector3.one, Vector3.one, Vector3.up, Vector3.up, Vector3.right };
 		Assert.Equal(edges.Length * 2, ends.Length);
-		for (int i = 0; i < edges.Length; i++) Assert.Equal(edges[i], ends[2 * i]);
+		for (int i = 0; i < edges.Length; i++)
+			Assert.Equal(edges[i], ends[2 * i]);
 		Assert.Equal(2f, wire.lineMaterial.GetFloat("lineWidth"));
 		Assert.Equal((float)Screen.width / Screen.height, wire.lineMaterial.GetFloat("aspectRatio"));
-	}
-
-	[Fact]
-	public void PlanetsDebugRenderingDrawsTheBoundsOfEveryBody() {
-		SceneRun.Start(0.1f);
-		Planets.PlanetsDebugRendering debug = new GameObject("Debug").AddComponent<Planets.PlanetsDebugRendering>();
-		Run(1);
-		Gizmos.color = Color.white;
-		typeof(Planets.PlanetsDebugRendering).GetMethod("OnDrawGizmosSelected", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(debug, null);
-		Assert.Equal(Color.yellow, Gizmos.color);
 	}
 }

@@ -20,10 +20,12 @@ public class JourneyTests
 		Assert.Same(moon, SelectionManager.GetInstance().selectedObject);
 		Label label = LabelManager.selectedLabel;
 		Color lineColor = label.lineColor;
+		// The ring fades in with the label, a frame behind it.
+		Material ring = GameObject.Find("Selection Ring").GetComponent<MeshRenderer>().material;
+		Assert.InRange(ring.GetColor("_TintColor").a, lineColor.a - 0.05f, lineColor.a);
 		lineColor.a = 1f;
 		Assert.Equal(LabelManager.SelectedColor, lineColor);
-		Assert.True(label.selectionRingController.gameObject.activeInHierarchy);
-		Assert.Contains("\"tap to travel\" at", Program.Show());
+		Assert.Matches("\"tap to travel\" at \\([\\d.]+, [\\d.]+\\)\n", Program.Show());
 
 		Program.Wait(6f);
 		string shown = Program.Show();

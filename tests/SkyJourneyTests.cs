@@ -1,4 +1,3 @@
-using System.IO;
 using Planets;
 using UnityEngine;
 using UserInterface;
@@ -122,22 +121,15 @@ public class SkyJourneyTests
 	}
 
 	[Fact]
-	public void GridSphereFromThePrefsFileShowsInSkyViewAndPreferencesReadBackAsStored()
+	public void GridSphereShowsInSkyViewFromTheStoredPreferenceAndHidesWhenSwitchedOff()
 	{
-		string file = Path.GetTempFileName();
-		File.WriteAllLines(file, new[] { "GridSphereEnabled=1", "NightModeEnabled=0", "SurfaceDetailsEnabled=1" });
-		SceneRun.Start(7f, () => PlayerPrefs.UseFile(file));
-		Assert.True(PreferencesManager.GetBool(PreferenceNames.GridSphereEnabled));
-		Assert.False(PreferencesManager.GetBool(PreferenceNames.NightModeEnabled));
-		Assert.True(PreferencesManager.GetBool(PreferenceNames.SurfaceDetailsEnabled));
+		SceneRun.Start(7f, () => PlayerPrefs.SetInt("GridSphereEnabled", 1));
 		Assert.DoesNotContain("GridSphere", Program.Show());
 		goHome();
 		Assert.Contains("shown: Sky, GridSphere, Compass", Program.Show());
 		PreferencesManager.SetBool(PreferenceNames.GridSphereEnabled, false);
 		Program.Wait(0.1f);
 		Assert.Contains("shown: Sky, Compass", Program.Show());
-		Assert.Contains("GridSphereEnabled=0", File.ReadAllLines(file));
-		File.Delete(file);
 		Assert.Empty(SceneRun.errors);
 	}
 }

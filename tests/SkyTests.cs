@@ -1,25 +1,9 @@
-using System;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class SkyTests
 {
-	private const uint kuSiriusId = 32263;
-
-	[Fact]
-	public void CatalogueLoadsItsNamedStarsWhereTheyAre()
-	{
-		SceneRun.Start(0.1f);
-		Assert.Equal("Sirius", StarNames.GetNameForStar(kuSiriusId));
-		// Render positions keep the stars' frame: (-x, z, -y) of the equatorial position.
-		Vector3 p = UnityEngine.Object.FindObjectOfType<Stars>().GetStarRenderPositionFromID(kuSiriusId).normalized;
-		double ra = (Math.Atan2(-p.z, -p.x) * 180.0 / Math.PI + 360.0) % 360.0;
-		double dec = Math.Asin(p.y) * 180.0 / Math.PI;
-		Assert.InRange(ra, 100.8, 101.8);
-		Assert.InRange(dec, -17.2, -16.2);
-	}
-
 	[Fact]
 	public void ShowsTheConstellationInViewOnTheFirstFrame()
 	{

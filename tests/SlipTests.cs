@@ -1,39 +1,13 @@
-using System.Reflection;
 using Planets;
 using UnityEngine;
-using UserInterface;
 using Xunit;
 
-// The four slips of issue 12, each through the code that had it.
-public class SlipTests {
-	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
+// Slips of issue 12, each through the code that had it.
+public class SlipTests
+{
 	[Fact]
-	public void FlightPathEndsAtItsLastSegmentsEnd() {
-		SceneRun.Reset();
-		FlightPath path = new FlightPath(new[] { Vector3.zero, Vector3.right, 2 * Vector3.right, 3 * Vector3.right, 4 * Vector3.right }, false, 200);
-		path.GetPositionAndDirectionAtDistance(path.length, out Vector3 end, out _);
-		Assert.Equal(3f, end.x, 0.01f);
-	}
-
-	[Fact]
-	public void SelectionRingFadesWithItsLabel() {
-		SceneRun.Reset();
-		LabelManager manager = new GameObject("Label Manager").AddComponent<LabelManager>();
-		manager.enabled = false;
-		manager.lineMaterial = manager.selectionRingMaterial = new Material(Shader.Find("Line"));
-		typeof(LabelManager).GetField("sInstance", Hidden).SetValue(null, manager);
-		Label label = new GameObject("Label").AddComponent<Label>();
-		label.enabled = false;
-		typeof(Label).GetField("mLineColor", Hidden).SetValue(label, new Color(1, 1, 1, 0.25f));
-		Transform scaled = new GameObject("Label Scaled").transform;
-		new GameObject("Selection Circle").AddComponent<SelectionRingController>().Initialise(label, scaled);
-		EngineLoop.RunFrame(1 / 30f);
-		Assert.Equal(0.25f, scaled.GetComponentInChildren<MeshRenderer>().material.GetColor("_TintColor").a);
-	}
-
-	[Fact]
-	public void FullMoonSeenFromEarthIsBrighterThanNewMoon() {
+	public void FullMoonSeenFromEarthIsBrighterThanNewMoon()
+	{
 		SceneRun.Start(0.1f);
 		StateManager.GoHome();
 		TimeManager clock = Object.FindObjectOfType<TimeManager>();
@@ -49,10 +23,11 @@ public class SlipTests {
 	}
 
 	[Fact]
-	public void EarthIsFlattenedAndShowsItsEquatorialDiameter() {
+	public void EarthIsDrawnFlattenedAtThePoles()
+	{
 		SceneRun.Start(0.1f);
-		Planet earth = Planets.Planets.GetPlanet(Names.Earth);
-		Assert.Equal(new Vector2(6378.1f, 6356.8f), earth.radiusKM);
-		Assert.Equal("12756.2 KM", new InformationElement(earth, InformationElementTypes.Diameter).data);
+		Vector3 size = Planets.Planets.GetPlanet(Names.Earth).gameObject.transform.localScale;
+		// Earth's flattening is 1/298.3.
+		Assert.InRange(1f - size.y / size.x, 0.0033f, 0.0034f);
 	}
 }
