@@ -69,6 +69,22 @@ public static class SceneRun
 		}
 	}
 
+	// Runs the flight to its end (at most 40 s).
+	public static void Arrive()
+	{
+		for (float t = 0f; t < 40f && StateManager.state == StateManager.AppState.Flying; t += Program.kfFrameTime)
+			Program.Wait(Program.kfFrameTime);
+	}
+
+	// From the Earth system up to the Sun's, then home to sky view, on the back key.
+	public static void GoHome()
+	{
+		Program.Key(KeyCode.Escape);
+		Arrive();
+		Program.Key(KeyCode.Escape);
+		Program.Wait(5f);
+	}
+
 	// Turns the head toward a world direction, pitched up by the given degrees; the head turns inside the camera rig.
 	public static void Look(Vector3 direction, float pitchOffset = 0f)
 	{

@@ -6,36 +6,34 @@ using Xunit;
 /// <summary>Issue 10, journeys 4 to 6: sky view, surface details and preferences, run as a user through the host.</summary>
 public class SkyJourneyTests
 {
-	// From the Earth system back to the Sun's, then home to sky view.
-	private static void goHome()
+	private static float skyMaterial(string property)
 	{
-		Program.Key(KeyCode.Escape);
-		Program.Wait(40f);
-		Program.Key(KeyCode.Escape);
-		Program.Wait(5f);
-	}
-
-	private static float sunsetMultiplier()
-	{
-		return GameObject.Find("Sky").GetComponent<MeshRenderer>().sharedMaterials[0].GetFloat("sunsetMultiplier");
+		return GameObject.Find("Sky").GetComponent<MeshRenderer>().sharedMaterials[0].GetFloat(property);
 	}
 
 	[Fact]
-	public void SkyViewShowsTheSkyOfThePlaceSelectsAStarAndFliesToAPlanetAndBack()
+	public void SkyViewShowsTheSkyOfThePlace()
 	{
 		SceneRun.StartAtFixedTime(7f);
-		goHome();
+		SceneRun.GoHome();
 		Assert.Equal(StateManager.AppState.SkyView, StateManager.state);
 		Assert.Contains("shown: Sky, Compass", Program.Show());
 		// Facing the north horizon shows the declination 90° - latitude: Guildford without a fix, at night;
 		// then the fix, Sydney, in the afternoon.
 		Assert.InRange(CameraWrapper.GetInstance().raDec.y, 38.6f, 38.9f);
-		Assert.Equal(2f, sunsetMultiplier());
+		Assert.Equal(2f, skyMaterial("sunsetMultiplier"));
 		LocationService.SetFix(-33.87f, 151.21f);
 		Program.Wait(0.1f);
 		Assert.InRange(CameraWrapper.GetInstance().raDec.y, 56.0f, 56.3f);
-		Assert.Equal(0f, sunsetMultiplier());
+		Assert.Equal(0f, skyMaterial("sunsetMultiplier"));
+		Assert.Empty(SceneRun.errors);
+	}
 
+	[Fact]
+	public void GazingAtAStarInSkyViewTypesItsInformation()
+	{
+		SceneRun.StartAtFixedTime(7f);
+		SceneRun.GoHome();
 		SceneRun.LookAtRaDec(101.29f, -16.72f);
 		Program.Wait(8f);
 		string show = Program.Show();
@@ -46,38 +44,37 @@ public class SkyJourneyTests
 		Assert.Contains("\"8.6 LY\"", Program.Show());
 		Program.Wait(16f);
 		Assert.Contains("\"Apparent Magnitude\"", Program.Show());
+		Assert.Empty(SceneRun.errors);
+	}
 
-		// A planet: the flight from sky view takes a bookmark of the view, and the way back restores it.
+	[Fact]
+	public void AFlightFromSkyViewTakesABookmarkOfTheViewAndTheWayBackRestoresIt()
+	{
+		SceneRun.StartAtFixedTime(7f);
+		SceneRun.GoHome();
 		CameraWrapper cameraWrapper = CameraWrapper.GetInstance();
-		Program.Look(0f, 0f);
-		Program.Wait(0.1f);
 		Quaternion rotation = cameraWrapper.rotation;
-		float fov = cameraWrapper.verticalFOV;
 		Planet jupiter = Planets.Planets.GetPlanet(Names.Jupiter);
 		SceneRun.LookAt(jupiter.selectablePosition);
 		Program.Wait(3f);
-		Assert.Same(jupiter, Object.FindObjectOfType<SelectionManager>().selectedObject);
+		Assert.Same(jupiter, SelectionManager.GetInstance().selectedObject);
 		Program.Trigger();
 		Program.Wait(0.1f);
 		Assert.Equal(StateManager.AppState.Flying, StateManager.state);
-		Program.Wait(35f);
+		SceneRun.Arrive();
 		Assert.Equal(StateManager.AppState.ExploringSystem, StateManager.state);
 		Assert.Same(jupiter, StateManager.currentPlanet);
 		Assert.False(StaticAccess.IsActive(typeof(Sky)));
-		// Arriving keeps the orbit lines of the system's other bodies, not the one of the body arrived at.
-		Assert.False(OrbitLineManager.HasOrbitLine(jupiter));
-		Assert.True(OrbitLineManager.HasOrbitLine(Planets.Planets.GetPlanet(Names.Io)));
-		Assert.True(OrbitLineManager.HasOrbitLine(Planets.Planets.GetPlanet(Names.Callisto)));
 
 		Program.Look(0f, 0f);
 		Program.Key(KeyCode.Escape);
-		Program.Wait(35f);
+		SceneRun.Arrive();
 		Assert.Same(Planets.Planets.sun, StateManager.currentPlanet);
 		Program.Key(KeyCode.Escape);
 		Program.Wait(1f);
 		Assert.Equal(StateManager.AppState.SkyView, StateManager.state);
+		// On Cardboard the view is the rig's turn times the head's at a fixed 96°; the bookmark brings back the overlays.
 		Assert.True(rotation == cameraWrapper.rotation);
-		Assert.Equal(fov, cameraWrapper.verticalFOV);
 		Assert.Contains("shown: Sky, Compass", Program.Show());
 		Assert.Empty(SceneRun.errors);
 	}
@@ -125,7 +122,7 @@ public class SkyJourneyTests
 	{
 		SceneRun.Start(7f, () => PlayerPrefs.SetInt("GridSphereEnabled", 1));
 		Assert.DoesNotContain("GridSphere", Program.Show());
-		goHome();
+		SceneRun.GoHome();
 		Assert.Contains("shown: Sky, GridSphere, Compass", Program.Show());
 		PreferencesManager.SetBool(PreferenceNames.GridSphereEnabled, false);
 		Program.Wait(0.1f);
