@@ -5,7 +5,7 @@ using UserInterface;
 using Xunit;
 
 /// <summary>
-/// The user's journeys 1-3 from the headset through the host's scene: gaze selection, tap to fly and back.
+/// The user's journeys 1-3 from the headset through the host's scene: gaze selection, tap to fly and back; orbit lines.
 /// </summary>
 public class JourneyTests
 {
@@ -107,6 +107,31 @@ public class JourneyTests
 		Program.Wait(1f);
 		Assert.Equal(StateManager.AppState.SkyView, StateManager.state);
 		Assert.Equal(Names.Earth, StateManager.currentPlanet.ename);
+		Assert.Empty(SceneRun.errors);
+	}
+
+	[Fact]
+	public void TheSelectedMoonsOrbitLineLiesRoundEarthAndArrivingInTheSunsSystemDrawsThePlanets()
+	{
+		SceneRun.StartAtFixedTime(8f);
+		Planet moon = Planets.Planets.GetPlanet(Names.Moon);
+		Planet earth = Planets.Planets.GetPlanet(Names.Earth);
+		SceneRun.LookAt(moon.selectablePosition);
+		Program.Wait(1f);
+		// Round Earth where it is now, the Moon near its apogee.
+		GameObject line = GameObject.Find("Moon Orbit Line");
+		float radius = Vector3.Distance(moon.selectablePosition, earth.selectablePosition);
+		foreach (Vector3 vertex in line.GetComponent<MeshFilter>().sharedMesh.vertices)
+			Assert.InRange(Vector3.Distance(line.transform.TransformPoint(vertex), earth.selectablePosition), 0.8f * radius, 1.1f * radius);
+		// Selecting another body drops it.
+		SceneRun.LookAt(Planets.Planets.sun.selectablePosition);
+		Program.Wait(1f);
+		Assert.False(OrbitLineManager.HasOrbitLine(moon));
+
+		Program.Key(KeyCode.Escape);
+		fly();
+		Assert.True(OrbitLineManager.HasOrbitLine(earth));
+		Assert.True(OrbitLineManager.HasOrbitLine(Planets.Planets.GetPlanet(Names.Jupiter)));
 		Assert.Empty(SceneRun.errors);
 	}
 

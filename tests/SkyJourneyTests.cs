@@ -3,7 +3,7 @@ using UnityEngine;
 using UserInterface;
 using Xunit;
 
-/// <summary>Issue 10, journeys 4 to 6: sky view, surface details and preferences, run as a user through the host.</summary>
+/// <summary>Issue 10, journeys 4 to 6: sky view, surface details and preferences, run as a user through the host; auto exposure.</summary>
 public class SkyJourneyTests
 {
 	private static float skyMaterial(string property)
@@ -76,6 +76,27 @@ public class SkyJourneyTests
 		// On Cardboard the view is the rig's turn times the head's at a fixed 96°; the bookmark brings back the overlays.
 		Assert.True(rotation == cameraWrapper.rotation);
 		Assert.Contains("shown: Sky, Compass", Program.Show());
+		Assert.Empty(SceneRun.errors);
+	}
+
+	[Fact]
+	public void TheIrisClosesWithTheSunInViewAndOpensLookingAway()
+	{
+		SceneRun.StartAtFixedTime(7f, () => LocationService.SetFix(-33.87f, 151.21f));
+		SceneRun.GoHome();
+		// Facing north in Sydney's afternoon, the Sun out of view: the iris is open.
+		Material skyBox = Object.FindObjectOfType<SkyBoxRenderer>().skyBoxMaterial;
+		float opacity = skyMaterial("skyOpacity");
+		float exposure = skyBox.GetFloat("_Exposure");
+		SceneRun.LookAt(Planets.Planets.sun.selectablePosition);
+		Program.Wait(3f);
+		// Closed, it leaves the sky dome 60% of its opacity and the sky box its least exposure in sky view.
+		Assert.InRange(skyMaterial("skyOpacity") / opacity, 0.6f, 0.61f);
+		Assert.InRange(skyBox.GetFloat("_Exposure"), 0.2f, 0.21f);
+		Program.Look(0f, 0f);
+		Program.Wait(3f);
+		Assert.InRange(skyMaterial("skyOpacity") / opacity, 0.99f, 1f);
+		Assert.InRange(skyBox.GetFloat("_Exposure") / exposure, 0.99f, 1f);
 		Assert.Empty(SceneRun.errors);
 	}
 

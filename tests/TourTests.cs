@@ -58,4 +58,19 @@ public class TourTests
 		Assert.True(StateManager.isInteractive);
 		Assert.Empty(SceneRun.errors);
 	}
+
+	[Fact]
+	public void ATourStartedFromSkyViewEndsBackInSkyView()
+	{
+		SceneRun.Start(7f);
+		SceneRun.GoHome();
+		StateManager.PlayTour(Tours.Tour1);
+		Program.Wait(1f);
+		Assert.Equal(StateManager.AppState.TourMode, StateManager.state);
+		Program.Wait(16f);
+		Assert.Equal(StateManager.AppState.SkyView, StateManager.state);
+		Assert.Contains("shown: Sky, Compass", Program.Show());
+		Assert.True(StateManager.isInteractive);
+		Assert.Empty(SceneRun.errors);
+	}
 }
