@@ -44,7 +44,7 @@ public class AnchorController : CameraInputController {
 			return;
 
 		Planets.Planet planet = mTarget as Planets.Planet;
-		if (mbCameraPositionNeedsSetting)
+		if (mbCameraPositionNeedsSetting && planet != null)
 		{
 			// Move the camera to a point which is alligned with the planet and the sun or planet and home
 			mbCameraPositionNeedsSetting = false;
