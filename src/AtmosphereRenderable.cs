@@ -28,7 +28,8 @@ public class AtmosphereRenderable : MonoBehaviour
     /// </summary>
     void Update()
     {
-        this.gameObject.SetActive(StateManager.state != StateManager.AppState.SkyView);
+        if (mMeshRenderer != null)
+            mMeshRenderer.enabled = StateManager.state != StateManager.AppState.SkyView;
     }
 
     public void Setup(string planetName)

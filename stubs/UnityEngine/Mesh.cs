@@ -98,6 +98,7 @@ namespace UnityEngine
 			set => sharedMaterial = value;
 		}
 
+		public bool enabled { get; set; } = true;
 		public bool receiveShadows { get; set; } = true;
 		public bool useLightProbes { get; set; } = true;
 		public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
