@@ -215,7 +215,7 @@ public class ConstellationRenderable
             float alpha = 1;
             // Example: with a field of view of 7.5 degrees, alpha is (7.5 - 5) / (10 - 5) = 0.5.
             if (cameraFOV < CONSTELLATION_IMAGE_FADE_MAX) {
-                alpha = (cameraFOV - CONSTELLATION_IMAGE_FADE_MIN) / (CONSTELLATION_IMAGE_FADE_MAX - CONSTELLATION_IMAGE_FADE_MIN);
+                alpha = Mathf.Max(0, (cameraFOV - CONSTELLATION_IMAGE_FADE_MIN) / (CONSTELLATION_IMAGE_FADE_MAX - CONSTELLATION_IMAGE_FADE_MIN));
             }
             mImageMaterial.Update(fade * alpha);
             // The artwork and label follow the distant-system range, so they stay at the same
