@@ -235,7 +235,7 @@ public class InputManager : MonoBehaviour
         }
 
         // if the mouse or touch was just released
-        if (mNavigateForwardResponse.isUp && !sbIgnoreClickThisFrame )
+        if ((mNavigateForwardResponse.isUp || mbSimulateButtonUp[0]) && !sbIgnoreClickThisFrame )
         {
             // if the mouse up was within tap time constraints
             if (mbIsTapValid)
