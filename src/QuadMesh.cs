@@ -34,8 +34,8 @@ public class QuadMesh
 
 		uvs[v] = new Vector2(0.0f, 0.0f);
 		uvs[v + 1] = new Vector2(0.0f, 1.0f);
-		uvs[v + 2] = new Vector2(1.0f, 0.0f);
-		uvs[v + 3] = new Vector2(1.0f, 1.0f);
+		uvs[v + 2] = new Vector2(1.0f, 1.0f);
+		uvs[v + 3] = new Vector2(1.0f, 0.0f);
 
 		// Both triangles run clockwise as seen looking along +z. Unity treats that as the front,
 		// so the quad shows to a camera on the negative z side.
