@@ -53,8 +53,8 @@ public class RingMesh {
 				}
 
 				// Only the first miSegments slots are written. On the underside pass they are
-				// overwritten with the bottom indices, so SetRingSize only repositions the last
-				// pass written.
+				// overwritten with the bottom indices, so SetRingSize reaches the earlier pass by
+				// stepping back from them.
 				maVerticesInner = new int[miSegments * 2 + 1];
 				maVerticesOuter = new int[miSegments * 2 + 1];
 
@@ -165,8 +165,8 @@ public class RingMesh {
 		}
 
 		/// <summary>
-		/// Writes a fresh position array, so every vertex not reached through the index arrays ends
-		/// up at the origin.
+		/// Writes a fresh position array through the index arrays, reaching the top pass by
+		/// stepping back from the underside's indices.
 		/// </summary>
 		public void SetRingSize(float innerSize, float outerSize, bool recalculateBounds = true) {
 
@@ -174,8 +174,10 @@ public class RingMesh {
 
 						Vector3[] lvPos = new Vector3[miVertexCount];
 						for(int s = 0; s < miSegments; s++) {
-								lvPos [ maVerticesInner [s] ] = new Vector3 (maVertexPositions [s].x * innerSize, 0f, maVertexPositions [s].y * innerSize);
-								lvPos [ maVerticesOuter [s] ] = new Vector3 (maVertexPositions [s].x * outerSize, 0f, maVertexPositions [s].y * outerSize);
+								for(int o = 0; o < miVertexCount; o += miSegments * 2) {
+										lvPos [ maVerticesInner [s] - o ] = new Vector3 (maVertexPositions [s].x * innerSize, 0f, maVertexPositions [s].y * innerSize);
+										lvPos [ maVerticesOuter [s] - o ] = new Vector3 (maVertexPositions [s].x * outerSize, 0f, maVertexPositions [s].y * outerSize);
+								}
 						}
 
 						mMesh.vertices = lvPos;
