@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 
@@ -168,7 +169,7 @@ namespace SCKeyFrameSystem
             }
             // The line starts with 7 as its record type and then the shot index, which is why
             // SetMetaData begins reading at field 2.
-            builder.AppendFormat("\n{0},{1},{2},{3:F15},{4:F15},{5},{6:F15},{7:F15}", 7,
+            builder.AppendFormat(CultureInfo.InvariantCulture, "\n{0},{1},{2},{3:F15},{4:F15},{5},{6:F15},{7:F15}", 7,
                 miShotIndex, (int)meTransitionInType, mfTransitionInTime, mfTransitionInTimeStart, (int)meTransitionOutType, mfTransitionOutTime,
                 mfTransitionOutTimeStartFromEnd);
             return builder.ToString();
