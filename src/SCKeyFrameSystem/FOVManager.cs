@@ -36,7 +36,7 @@ namespace SCKeyFrameSystem
             if (maKeyFrameList.Count == 1)
             {
                 KFFov fov = (KFFov)maKeyFrameList[ 0 ];
-                mfFOV = fov.targetFOV;
+                mfFOV = calculateFrameFOV(fov, position);
                 return mfFOV;
             }
             // Extract the current and next kyframes
