@@ -93,9 +93,7 @@ namespace SCKeyFrameSystem
                 Debug.LogWarning("Converting Euler Angle to Quaternion");
                 Vector3Double angle = data.GetVector3Double();
                 
-                // Angle data on disk is Euler degrees, while saving writes quaternion x, y, z, w.
-                // A saved Angle line therefore has one more field than this parser reads, and the
-                // extra value lands in roll.
+                // Angle data on disk is Euler degrees, and saving writes the same three values.
                 Quaternion yRotation = Quaternion.Euler(0, (float)angle.y, 0);
                 Quaternion xRotation = Quaternion.Euler((float)angle.x, 0, 0);
                 Quaternion zRotation = Quaternion.Euler(0, 0, (float)angle.z);
@@ -157,7 +155,6 @@ namespace SCKeyFrameSystem
         public override string GetDataAsString()
         {		
             const string formatStringPosition = "{0},{1},{2:F15},{3:F15},{4:F15},{5}"; 
-            const string formatStringAngle    = "{0},{1},{2:F15},{3:F15},{4:F15},{5:F15},{6}";
             const string formatStringObject   = "{0},{1},{2:F15},{3:F15},{4:F15},{5},{6}"; 
             // The time-ahead value is written with default formatting, while the offset uses 15
             // decimal places.
@@ -172,7 +169,7 @@ namespace SCKeyFrameSystem
                 returnString = string.Format(formatStringPosition, baseString, (int)meLookAtType, mvTargetPoint.x, mvTargetPoint.y, mvTargetPoint.z, mfRollOffset);
                 break;
             case LookAtType.Angle:
-                returnString = string.Format(formatStringAngle, baseString, (int)meLookAtType, mqTargetAngle.x, mqTargetAngle.y, mqTargetAngle.z, mqTargetAngle.w, mfRollOffset);
+                returnString = string.Format(formatStringPosition, baseString, (int)meLookAtType, mqTargetAngle.eulerAngles.x, mqTargetAngle.eulerAngles.y, mqTargetAngle.eulerAngles.z, mfRollOffset);
                 break;
             case LookAtType.Planet:
                 returnString = string.Format(formatStringObject, baseString, (int)meLookAtType, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, getEnumFromPlanetAsString(mObjectToFollow), mfRollOffset);					
