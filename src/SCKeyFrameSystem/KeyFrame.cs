@@ -174,8 +174,9 @@ namespace SCKeyFrameSystem
 		public virtual string GetDataAsString()
 		{
 			// Only the time uses F15. The other values use default formatting and are separated by
-			// commas, so the format assumes a culture whose decimal separator is not a comma.
-			return string.Format("{0},{1},{2},{3:F15},{4},{5},{6},{7},{8},{9},{10},{11}", 
+			// commas, so the values are written with the invariant culture.
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture,
+			                     "{0},{1},{2},{3:F15},{4},{5},{6},{7},{8},{9},{10},{11}", 
 			                     (int)meType, 
 			                     (int)meInterpolationStyle,  
 			                     (int)mePointType, 
