@@ -79,7 +79,11 @@ namespace SCKeyFrameSystem
 			rotation0 = rotation0 * Quaternion.Euler(0.0f, 0.0f, keyFrameLookAt0.rollOffset);
 			
 			//Calculate angle at Keyframe 1.
-			Quaternion rotation1 = calculateAngleBetweenPositionAndKeyFrame(keyFrameLookAt1, position);
+			Quaternion rotation1;
+			if(keyFrameLookAt1.lookAtType == KFLookAt.LookAtType.Ahead)
+				rotation1 = calculateAngleAtLookAheadKeyFrame(keyFrameLookAt1, timeElapsed);
+			else
+				rotation1 = calculateAngleBetweenPositionAndKeyFrame(keyFrameLookAt1, position);
 			
 			//Factor in local offset of roll..
 			rotation1 = rotation1 * Quaternion.Euler(0.0f, 0.0f, keyFrameLookAt1.rollOffset);
