@@ -272,10 +272,9 @@ namespace SCKeyFrameSystem
 				if (i != 0) {
 					Vector3Double dPos = posCurrent - posLast;
 					if (dPos != Vector3Double.zero) {
-						// This adds the reciprocal of each step length, not the step length
-						// itself, so the value grows as the samples get closer together.
+						// This adds the length of each step between consecutive samples.
 						// GetMuAtDistance and the segment distances all rely on this same measure.
-						retDistance += 1.0f / dPos.magnitude;
+						retDistance += dPos.magnitude;
 					}
 				}
 				posLast = posCurrent;
