@@ -53,11 +53,12 @@ namespace SCKeyFrameSystem
             // keyframe.
             if (thisVelFrame == nextVelFrame)
             {
-                // Before the first keyframe: ease from a virtual frame at time 0 toward it, using
-                // the dummy's current positionIndex.
+                // Before the first keyframe: ease from a virtual frame at time 0 toward it, starting
+                // from position index 0.
                 if (timeElapsed < thisVelFrame.time)
                 {
                     mDummyKeyFrame.time = 0.0;
+                    mDummyKeyFrame.positionIndex = 0.0f;
                     mDummyKeyFrame.velocityParametersX = 0.0f;
                     thisVelFrame = mDummyKeyFrame;
                 }
@@ -250,7 +251,7 @@ namespace SCKeyFrameSystem
 
             int indexOfKeyframe0 = GetIndexOfKeyFrame(keyFrame0);
 
-            keyFrame0.splineTensionValuesX = (float)smoothingAngleAtIndex(indexOfKeyframe0, ref cachedDistances);
+            keyFrame0.velocityParametersX = (float)smoothingAngleAtIndex(indexOfKeyframe0, ref cachedDistances);
 
             // Neighbour smoothing needs at least three keyframes, since the end frames always get
             // an angle of 0.
@@ -259,13 +260,13 @@ namespace SCKeyFrameSystem
                 if (indexOfKeyframe0 > 0)
                 {
                     KFVelocity keyFrame1 = (KFVelocity)maKeyFrameList[indexOfKeyframe0 - 1];
-                    keyFrame1.splineTensionValuesX = (float)smoothingAngleAtIndex(indexOfKeyframe0 - 1, ref cachedDistances);
+                    keyFrame1.velocityParametersX = (float)smoothingAngleAtIndex(indexOfKeyframe0 - 1, ref cachedDistances);
                 }
 
                 if (indexOfKeyframe0 < keyFrameCount - 1)
                 {
                     KFVelocity keyFrame2 = (KFVelocity)maKeyFrameList[indexOfKeyframe0 + 1];
-                    keyFrame2.splineTensionValuesX = (float)smoothingAngleAtIndex(indexOfKeyframe0 + 1, ref cachedDistances);
+                    keyFrame2.velocityParametersX = (float)smoothingAngleAtIndex(indexOfKeyframe0 + 1, ref cachedDistances);
                 }
             }
         }
