@@ -487,6 +487,12 @@ public class SelectionManager : MonoBehaviour
             sInstance.mSelected.SetSelected(false);
         }
 
+        if (sInstance.mSelectionDelayTimer != null)
+        {
+            sInstance.mSelectionDelayTimer.Stop();
+            sInstance.mSelectionDelayTimer = null;
+        }
+
         sInstance.mSelected = null;
         sInstance.mSelectedCache = null;
     }
