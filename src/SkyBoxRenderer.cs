@@ -25,11 +25,11 @@ public class SkyBoxRenderer : MonoBehaviour
 			// brighten it up as you zoom into a constellation
 			CameraWrapper cameraWrapper = CameraWrapper.GetInstance();
 			minExp = 0.2f;
-			// In sky view the upper bound runs from 0 at FOV 10 to 0.7 at FOV 45, which can fall
-			// below the 0.2 lower bound when zoomed in.
-			maxExp = MathHelper.Remapf(cameraWrapper.verticalFOV,
+			// In sky view the upper bound runs from 0 at FOV 10 to 0.7 at FOV 45, and is held
+			// at the 0.2 lower bound when zoomed in.
+			maxExp = Mathf.Max(minExp, MathHelper.Remapf(cameraWrapper.verticalFOV,
 									   10.0f, 45.0f,
-									   0f, 0.7f);
+									   0f, 0.7f));
 		} else
 		{
 			// make the sky appear bright when fading to galaxy/distant
