@@ -326,6 +326,8 @@ public class StateManager : MonoBehaviour
 	
 	public static void FlyToObject(SelectableObject flyToObject, bool isNavigatingBack = false)
 	{
+		if (!(flyToObject is Planets.Planet))
+			return;
 		setState(AppState.Flying, flyToObject, Tours.None, isNavigatingBack);
 	}
 
@@ -496,7 +498,8 @@ public class StateManager : MonoBehaviour
 					sourceAnchorController = cameraWrapper.anchorController;
 				}
 				
-				// If either end is not a planet the flight is skipped, but the state stays Flying.
+				// FlyToObject passes only planets. If the origin is not one the flight is skipped, but the
+				// state stays Flying.
 				Planets.Planet originPlanet = (sourceAnchorController.target as Planets.Planet);
 				sDestinationPlanet = flyToObject as Planets.Planet;
 				if (originPlanet != null &&	sDestinationPlanet != null)
