@@ -154,7 +154,7 @@ public static class SystemScaleManager {
 		//the destination values have been set by PrepareForNextState, we don't want to
 		//interpolate with these yet (otherwise things start going to the next states locations, immediately, and come back slightly
 		//set the current states
-		switch (StateManager.state) 
+		switch (currentState) 
 		{
 		case StateManager.AppState.SkyView:
 		// Any state not listed falls back to the sky view scale. sNextScale is left untouched.
@@ -176,7 +176,7 @@ public static class SystemScaleManager {
 		case StateManager.AppState.ExploringPlanet:
 			//if the next scale has been created, we want to use it as the current scale (since we've arrived)
 			if (sNextScale == null) {
-				sCurrentScale = createScaleForState(StateManager.state, StateManager.currentPlanet);
+				sCurrentScale = createScaleForState(currentState, StateManager.currentPlanet);
 			} else {
 				sCurrentScale = sNextScale;
 			}
