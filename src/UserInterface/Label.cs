@@ -396,7 +396,7 @@ namespace UserInterface
                 aNewOpacity -= aDelta;
             }
 
-            return aNewOpacity * handednessOpacity;
+            return aNewOpacity;
         }
 
         /// <summary>
@@ -551,8 +551,8 @@ namespace UserInterface
 
             mfOpacity = Mathf.Clamp01(opacity(abIsEnabled));
 
-            aTextColor.a = mfOpacity;
-            mLineColor.a = mfOpacity;
+            aTextColor.a = mfOpacity * handednessOpacity;
+            mLineColor.a = mfOpacity * handednessOpacity;
 
             mUniqueLineMaterial.SetColor("diffuseColor", mLineColor);
             mTextMaterial.SetColor("_Color", aTextColor);
