@@ -295,7 +295,7 @@ namespace UserInterface
 					}
 				}
 			}
-			if (mInformationElement != null)
+			if (mInformationElement != null && (meState == State.DrawCursor || meState == State.DrawData))
 			{
 				// Cursor follows the end of the current line, one LINE_HEIGHT down per newline.
 				LabelDataManager.SetCursorPosition(mfCurrentLineWidth, -miCurrentLineIndex * LINE_HEIGHT);
