@@ -109,7 +109,8 @@ namespace UserInterface
 						foreach( KeyValuePair< SurfaceDetail, SurfaceLabel > pair in saSurfaceLabelDictionary )
 						{
 							SurfaceLabel label = pair.Value;
-							GameObject.Destroy( label.gameObject );
+							if ( label != null )
+								GameObject.Destroy( label.gameObject );
 						}
 
 						saSurfaceLabelDictionary.Clear();
