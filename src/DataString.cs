@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class DataString {
@@ -22,12 +23,11 @@ public class DataString {
 	}
 	
 	public double GetDouble() {
-		// Parsing follows the current thread culture, including its decimal separator.
-		return Double.Parse(getNextComponent());
+		return Double.Parse(getNextComponent(), CultureInfo.InvariantCulture);
 	}
 	
 	public float GetFloat() {
-		return float.Parse(getNextComponent());
+		return float.Parse(getNextComponent(), CultureInfo.InvariantCulture);
 	}
 	
 	public int GetInt() {
@@ -35,15 +35,15 @@ public class DataString {
 	}
 	
 	public Vector3 GetVector3() {
-		return new Vector3(float.Parse(getNextComponent()),
-		                   float.Parse(getNextComponent()),
-		                   float.Parse(getNextComponent()));
+		return new Vector3(float.Parse(getNextComponent(), CultureInfo.InvariantCulture),
+		                   float.Parse(getNextComponent(), CultureInfo.InvariantCulture),
+		                   float.Parse(getNextComponent(), CultureInfo.InvariantCulture));
 	}
 	
 	public Vector3Double GetVector3Double() {
-		return new Vector3Double(Double.Parse(getNextComponent()),
-		                   		 Double.Parse(getNextComponent()),
-		                   		 Double.Parse(getNextComponent()));
+		return new Vector3Double(Double.Parse(getNextComponent(), CultureInfo.InvariantCulture),
+		                   		 Double.Parse(getNextComponent(), CultureInfo.InvariantCulture),
+		                   		 Double.Parse(getNextComponent(), CultureInfo.InvariantCulture));
 	}
 	
 	public string GetString() {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace SCKeyFrameSystem
 {
@@ -29,7 +30,7 @@ namespace SCKeyFrameSystem
         {
             // Written with 15 decimal places, so reading it back through GetDouble loses almost no
             // precision.
-            return string.Format ("{0},{1:F15}", base.GetDataAsString(), mdDateTime);
+            return string.Format (CultureInfo.InvariantCulture, "{0},{1:F15}", base.GetDataAsString(), mdDateTime);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace SCKeyFrameSystem
@@ -101,10 +102,10 @@ namespace SCKeyFrameSystem
                 case FovType.FOV:
                     // The object to follow is saved only for pixel-width frames, which matches the
                     // fields the DataString constructor reads back.
-                    returnString = string.Format(colonFormat, baseString, (int)meFOVType, mfTargetFOV);
+                    returnString = string.Format(CultureInfo.InvariantCulture, colonFormat, baseString, (int)meFOVType, mfTargetFOV);
                     break;
                 case FovType.PixelWidth:
-                    returnString = string.Format(spaceFormat, baseString, (int)meFOVType, mfTargetPixelWidth, getEnumFromPlanetAsString(mObjectToFollow));
+                    returnString = string.Format(CultureInfo.InvariantCulture, spaceFormat, baseString, (int)meFOVType, mfTargetPixelWidth, getEnumFromPlanetAsString(mObjectToFollow));
                     break;
             }
             return returnString;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using SCUtils;
 using UnityEngine;
@@ -166,16 +167,16 @@ namespace SCKeyFrameSystem
             switch(meLookAtType)
             {
             case LookAtType.Point:
-                returnString = string.Format(formatStringPosition, baseString, (int)meLookAtType, mvTargetPoint.x, mvTargetPoint.y, mvTargetPoint.z, mfRollOffset);
+                returnString = string.Format(CultureInfo.InvariantCulture, formatStringPosition, baseString, (int)meLookAtType, mvTargetPoint.x, mvTargetPoint.y, mvTargetPoint.z, mfRollOffset);
                 break;
             case LookAtType.Angle:
-                returnString = string.Format(formatStringPosition, baseString, (int)meLookAtType, mqTargetAngle.eulerAngles.x, mqTargetAngle.eulerAngles.y, mqTargetAngle.eulerAngles.z, mfRollOffset);
+                returnString = string.Format(CultureInfo.InvariantCulture, formatStringPosition, baseString, (int)meLookAtType, mqTargetAngle.eulerAngles.x, mqTargetAngle.eulerAngles.y, mqTargetAngle.eulerAngles.z, mfRollOffset);
                 break;
             case LookAtType.Planet:
-                returnString = string.Format(formatStringObject, baseString, (int)meLookAtType, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, getEnumFromPlanetAsString(mObjectToFollow), mfRollOffset);					
+                returnString = string.Format(CultureInfo.InvariantCulture, formatStringObject, baseString, (int)meLookAtType, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, getEnumFromPlanetAsString(mObjectToFollow), mfRollOffset);					
                 break;
             case LookAtType.Ahead:
-                returnString = string.Format(formatStringAhead, baseString, (int)meLookAtType, mfTimeAheadToLookAt, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, mfRollOffset);					
+                returnString = string.Format(CultureInfo.InvariantCulture, formatStringAhead, baseString, (int)meLookAtType, mfTimeAheadToLookAt, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, mfRollOffset);					
                 break;
             default:
                 returnString = baseString;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using Planets;
 
 namespace SCKeyFrameSystem
@@ -151,11 +152,11 @@ namespace SCKeyFrameSystem
 			case PositionType.Travel:
 				// F15 keeps fifteen decimals, so the target survives a round trip at double
 				// precision.
-				return string.Format("{0},{1},{2:F15},{3:F15},{4:F15}", retString, (int)mePositionType, mvTargetPosition.x, mvTargetPosition.y, mvTargetPosition.z);
+				return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2:F15},{3:F15},{4:F15}", retString, (int)mePositionType, mvTargetPosition.x, mvTargetPosition.y, mvTargetPosition.z);
 			case PositionType.FollowPlanet:
 				// getEnumFromPlanetAsString casts to Planet, so a follow keyframe whose object is
 				// not a Planet cannot be saved.
-				return string.Format("{0},{1},{2:F15},{3:F15},{4:F15},{5}", retString, (int)mePositionType, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, this.getEnumFromPlanetAsString(mObjectToFollow));
+				return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2:F15},{3:F15},{4:F15},{5}", retString, (int)mePositionType, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, this.getEnumFromPlanetAsString(mObjectToFollow));
 			default:
 				return retString;
 			}

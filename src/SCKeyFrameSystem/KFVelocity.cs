@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using SCKeyFrameSystem;
 
 namespace SCKeyFrameSystem
@@ -81,9 +82,9 @@ namespace SCKeyFrameSystem
 		/// </summary>
 		public override string GetDataAsString()
 		{
-			// The floats use the default format, which depends on the current culture. A locale
-			// with decimal commas would add extra comma separators to the record.
-			return string.Format("{0},{1},{2},{3},{4}", base.GetDataAsString (), mfPositionIndex, mvVelocityParameters.x, mvVelocityParameters.y, mvVelocityParameters.z);
+			// The floats use the default format in the invariant culture, so a locale with decimal
+			// commas adds no extra separators to the record.
+			return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4}", base.GetDataAsString (), mfPositionIndex, mvVelocityParameters.x, mvVelocityParameters.y, mvVelocityParameters.z);
 		}
 	}
 }
