@@ -96,9 +96,9 @@ public class Sky : StaticAccess
 		sunsetBlend = Mathf.Clamp(sunsetBlend, 0f, 2f);
 		
 		// Opacity is 0 at a vertical FOV of 10 and 1 at 45, so zooming in fades the dome out.
-		float opacityFromFOV = MathHelper.Remapf(cameraWrapper.verticalFOV,
+		float opacityFromFOV = Mathf.Max(0f, MathHelper.Remapf(cameraWrapper.verticalFOV,
 											   SKY_FADE_MIN_FOV, SKY_FADE_MAX_FOV,
-											   0f, 1f);
+											   0f, 1f));
 		float skyOpacity = opacityFromFOV * animatedValue;
 
 		// A closed iris still leaves 60 percent of the opacity; a fully open one leaves all of it.
