@@ -111,6 +111,20 @@ public class JourneyTests
 	}
 
 	[Fact]
+	public void BackWhileTheSelectionDelayRunsFliesWithoutSelectingAfterwards()
+	{
+		SceneRun.StartAtFixedTime(8f);
+		// The gaze has settled (0.1 s) and the 0.4 s delay before the Moon is selected is running.
+		SceneRun.LookAt(Planets.Planets.GetPlanet(Names.Moon).selectablePosition);
+		Program.Wait(0.2f);
+		Program.Key(KeyCode.Escape);
+		Program.Wait(1f);
+		Assert.Equal(StateManager.AppState.Flying, StateManager.state);
+		Assert.Null(SelectionManager.GetInstance().selectedObject);
+		Assert.Empty(SceneRun.errors);
+	}
+
+	[Fact]
 	public void TheSelectedMoonsOrbitLineLiesRoundEarthAndArrivingInTheSunsSystemDrawsThePlanets()
 	{
 		SceneRun.StartAtFixedTime(8f);

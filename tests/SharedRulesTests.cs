@@ -68,6 +68,16 @@ public class SharedRulesTests {
 	}
 
 	[Fact]
+	public void PositionManager_ArcLengthIsTheLengthOfThePath() {
+		// Flights place their slowdowns by this length: a straight 3-4-5 segment is 5 long.
+		PositionManager positions = new PositionManager();
+		positions.AddKeyFrame(new KFPosition(KeyFrame.InterpolationStyle.Linear, KeyFrame.PointType.Middle, 0, new Vector3Double(0, 0, 0)));
+		positions.AddKeyFrame(new KFPosition(KeyFrame.InterpolationStyle.Linear, KeyFrame.PointType.Middle, 1, new Vector3Double(3, 4, 0)));
+
+		Assert.Equal(5.0, positions.CalculateArcLengthFromIndex(0, 1, 100) / KFPosition.POSITION_SCALE, 6);
+	}
+
+	[Fact]
 	public void InformationElement_OrderInSystemGivesOrdinalText() {
 		SceneRun.Start(0.1f);
 		ISelectableObject earth = Planets.Planets.GetPlanet(Planets.Names.Earth);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -57,6 +58,28 @@ public class TourTests
 		Assert.Equal(fov, cameraWrapper.verticalFOV);
 		Assert.True(StateManager.isInteractive);
 		Assert.Empty(SceneRun.errors);
+	}
+
+	[Fact]
+	public void ATourReadsItsFileAlikeOnAPhoneThatWritesDecimalCommas()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			SceneRun.Start(7f);
+			StateManager.PlayTour(Tours.Tour5);
+			Program.Wait(1f);
+			// As in any culture, the shot starts some 8 Moon radii from the Moon.
+			Planets.Planet moon = Planets.Planets.GetPlanet(Planets.Names.Moon);
+			double distance = (CameraWrapper.GetInstance().positionHeliocentric - moon.positionHeliocentric).magnitude;
+			Assert.InRange(distance / (moon.radiusKM.x / 149597870.7), 6.5, 8.0);
+			Assert.Empty(SceneRun.errors);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
