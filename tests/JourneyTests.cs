@@ -5,7 +5,7 @@ using UserInterface;
 using Xunit;
 
 /// <summary>
-/// The user's journeys 1-3 from the headset through the host's scene: gaze selection, tap to fly and back; orbit lines.
+/// The user's journeys from the headset through the host's scene: gaze selection, tap to fly and back; orbit lines.
 /// </summary>
 public class JourneyTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UserInterface;
 using Xunit;
 
-/// <summary>Issue 10, journeys 4 to 6: sky view, surface details and preferences, run as a user through the host; auto exposure.</summary>
+/// <summary>Sky view, surface details and preferences, run as a user through the host; auto exposure.</summary>
 public class SkyJourneyTests
 {
 	private static float skyMaterial(string property)

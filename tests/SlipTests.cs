@@ -2,7 +2,7 @@ using Planets;
 using UnityEngine;
 using Xunit;
 
-// Slips of issue 12, each through the code that had it.
+// Slips in the data and the code, each through the code that had it.
 public class SlipTests
 {
 	[Fact]
