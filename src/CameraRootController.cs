@@ -177,8 +177,8 @@ public class CameraRootController : MonoBehaviour {
 		cameraWrapper.positionHeliocentric = planet.positionHeliocentric;
 
 		// Converts the radius from kilometres into the heliocentric position units.
-		double radius_x = planet.radiusKM.x * 6.684581344670383e-09;
-		double radius_y = planet.radiusKM.y * 6.684581344670383e-09;
+		double radius_x = planet.radiusKM.x * UnitConversions.KM_TO_AU;
+		double radius_y = planet.radiusKM.y * UnitConversions.KM_TO_AU;
 
 		Vector2Double offset;
 		if (planet.ename == Planets.Names.Earth)

@@ -54,7 +54,7 @@ public static class SystemScaleManager {
 	private static float getPlanetSystemRadius(Planets.Planet planet) {
 		// Multiplying by this constant turns kilometres into AU. For example, 6371 km is about
 		// 4.26e-5 AU, and times 20 about 8.5e-4.
-		double systemRadiusAU = planet.radiusKM.x * 6.684581344670383e-09;
+		double systemRadiusAU = planet.radiusKM.x * UnitConversions.KM_TO_AU;
 		//this will need a constant one day
 		return (float)(systemRadiusAU * 20.0);
 	}
@@ -65,7 +65,7 @@ public static class SystemScaleManager {
 		//between what we do have at the current moment, and what we need.
 		if (system.children.Count == 0) {
 			// A body with no children is sized from its own radius in AU, times 200.
-			return (float)(system.radiusKM.x * 6.684581344670383e-09 * 200.0);	
+			return (float)(system.radiusKM.x * UnitConversions.KM_TO_AU * 200.0);	
 		}
 		
 		switch(system.ename) {

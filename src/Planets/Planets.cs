@@ -236,7 +236,7 @@ namespace Planets
 
 			// Converts the diameter from km to AU (1 km is about 6.6846e-9 AU), giving the angular
 			// size seen from 1 AU.
-			planet.appDiameterAt1AU = MathHelper.AngularDiameterDegreesFromSize(planet.radiusKM.x * 2.0 * 6.684581344670383e-09);
+			planet.appDiameterAt1AU = MathHelper.AngularDiameterDegreesFromSize(planet.radiusKM.x * 2.0 * UnitConversions.KM_TO_AU);
 
 			// record the apparent diameter as a difference from 1 AU for scaling
 			planet.apparentDiameter = planet.appDiameterAt1AU / minimumDistanceFromPlanet(planet, distanceToEarthFromPlanet);
@@ -250,7 +250,7 @@ namespace Planets
 		{
 			double kmMinRadius = System.Math.Min(planet.radiusKM.x, planet.radiusKM.y);
 			
-			double minAU = kmMinRadius * 6.684581344670383e-09;
+			double minAU = kmMinRadius * UnitConversions.KM_TO_AU;
 
 			if (distance < minAU)
 			{
