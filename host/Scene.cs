@@ -41,10 +41,8 @@ public static class Scene
 		Light light = sunLight.AddComponent<Light>();
 		GameObject flare = new GameObject("Lens Flare");
 		flare.AddComponent<MeshRenderer>();
-		LensFlareController lensFlareController = sunLight.AddComponent<LensFlareController>();
-		lensFlareController.lensFlare = flare.AddComponent<SCLensFlare>();
-		GameObject starRendererObject = new GameObject("StarRenderer");
-		StarRenderer starRenderer = starRendererObject.AddComponent<StarRenderer>();
+		sunLight.AddComponent<LensFlareController>().lensFlare = flare.AddComponent<SCLensFlare>();
+		StarRenderer starRenderer = new GameObject("StarRenderer").AddComponent<StarRenderer>();
 		starRenderer.starMaterial = new Material(Shader.Find("Planetarium/Stars"));
 		starRenderer.planetMaterial = new Material(Shader.Find("Planetarium/Planets"));
 		starRenderer.cameraWrapper = cameraWrapper;
