@@ -18,7 +18,7 @@ namespace Planets
 		public static ulong GetPopulationForDate(double jd)
 		{
 			// Years counted from 1 July, as the estimates are.
-			double year = 1999.5 + (jd - TimeManager.J2000) / 365.25;
+			double year = 1999.5 + (jd - TimeManager.J2000) / UnitConversions.YEAR_TO_DAYS;
 			int k = 1;
 			while (k < saYears.Length - 1 && year > saYears[k])
 			{
