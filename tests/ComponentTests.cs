@@ -5,7 +5,7 @@ using Xunit;
 public class ComponentTests
 {
 	// Runs frames and fails on any error the frames logged.
-	static void Run(int frames, float dt = 1 / 30f)
+	static void Run(int frames, float dt = Program.kfFrameTime)
 	{
 		for (int i = 0; i < frames; i++)
 			EngineLoop.RunFrame(dt);

@@ -18,8 +18,7 @@ public class JourneyTests
 		// Gaze held 0.1 s, selection delay 0.4 s, ring drawn over 0.3 s.
 		Program.Wait(1f);
 		Assert.Same(moon, SelectionManager.GetInstance().selectedObject);
-		Label label = LabelManager.selectedLabel;
-		Color lineColor = label.lineColor;
+		Color lineColor = LabelManager.selectedLabel.lineColor;
 		// The ring fades in with the label, a frame behind it.
 		Material ring = GameObject.Find("Selection Ring").GetComponent<MeshRenderer>().material;
 		Assert.InRange(ring.GetColor("_TintColor").a, lineColor.a - 0.05f, lineColor.a);

@@ -5,7 +5,7 @@ using UserInterface;
 using Xunit;
 
 // The shared helper types (MathHelper, Range, Spline, Vector2/3Double, RectDouble, StringHelper,
-// List.Insert) checked through the first commit's own callers.
+// List.Insert) checked through their callers.
 public class SharedRulesTests {
 	[Fact]
 	public void GreenwichSiderealTime_MatchesPublishedValue() {
@@ -47,10 +47,10 @@ public class SharedRulesTests {
 		DateTimeManager dates = new DateTimeManager();
 		double[] times = { 0, 10, 20, 30 }, days = { 0, 10, 30, 30 };
 		for (int i = 0; i < 4; i++)
-			dates.AddKeyFrame(new KFDateTime(KeyFrame.InterpolationStyle.Bezier, KeyFrame.PointType.Middle, times[i], 2451545.0 + days[i]));
+			dates.AddKeyFrame(new KFDateTime(KeyFrame.InterpolationStyle.Bezier, KeyFrame.PointType.Middle, times[i], TimeManager.J2000 + days[i]));
 
-		Assert.Equal(2451545.0 + 3130.0 / 152, dates.Update(15), 6);
-		Assert.Equal(2451545.0 + 10, dates.Update(10), 9);
+		Assert.Equal(TimeManager.J2000 + 3130.0 / 152, dates.Update(15), 6);
+		Assert.Equal(TimeManager.J2000 + 10, dates.Update(10), 9);
 	}
 
 	[Fact]

@@ -25,7 +25,7 @@ public class TourTests
 		Program.Wait(1f);
 		Assert.Equal(StateManager.AppState.TourMode, StateManager.state);
 		Assert.Null(StateManager.currentPlanet);
-		Assert.Equal(2451545.0, TimeManager.JulianDate);	// Tour5.txt's date keyframe (J2000.0)
+		Assert.Equal(TimeManager.J2000, TimeManager.JulianDate);	// Tour5.txt's date keyframe (J2000.0)
 		// Earth's system is solved for that date too: the Moon keeps to its orbit around the Earth.
 		Assert.InRange((moon.positionHeliocentric - earth.positionHeliocentric).magnitude, 0.0023, 0.0028);
 		// The look-at keyframe faces the Moon (on Cardboard the headset turns the view, so it stays unapplied).
