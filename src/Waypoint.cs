@@ -121,12 +121,15 @@ public class Waypoint
                 if ((pCount >= tLength && pCount <= tLength1) || MathHelper.IsWithinTolerancef(tLength1, pCount))
                 {
                     // Compute the chord position by interpolating between the positions
-                    chordPos[i] = Vector3.Lerp(storedPos[code], storedPos[code + 1], pCount);
+                    chordPos[i] = Vector3.Lerp(storedPos[code], storedPos[code + 1], Mathf.InverseLerp(tLength, tLength1, pCount));
                     fits = true;
                 }
-                // code is not reset between chords, because fractions only increase and the search
-                // can carry on where the last chord stopped.
-                ++code;
+                else
+                {
+                    // code is not reset between chords, because fractions only increase and the
+                    // search can carry on in the interval where the last chord fitted.
+                    ++code;
+                }
             } while (!fits && code < steps);
             pCount += chordLength;
         }

@@ -31,6 +31,18 @@ public class SharedRulesTests {
 	}
 
 	[Fact]
+	public void FlightPath_SegmentOfFewStepsPlacesPointsAtTheirDistance() {
+		// Evenly spaced points on a line: the segment runs straight along x, sampled at x = 0, 0.1 … 0.9, so
+		// two chords fall in one sample interval and the point at distance d is at x = d.
+		Vector3[] line = { new Vector3(-1, 0, 0), new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(2, 0, 0) };
+		FlightPath path = new FlightPath(line, false, 10);
+		Vector3 position, direction;
+
+		path.GetPositionAndDirectionAtDistance(0.09f, out position, out direction);
+		Assert.Equal(0.09f, position.x, 4);
+	}
+
+	[Fact]
 	public void DateTimeManager_LinearDateBetweenKeyframesAddedOutOfOrder() {
 		DateTimeManager dates = new DateTimeManager();
 		dates.AddKeyFrame(new KFDateTime(KeyFrame.InterpolationStyle.Linear, KeyFrame.PointType.Start, 0, 2451545.0));
