@@ -40,6 +40,18 @@ public class SolarSystemTests
 	}
 
 	[Fact]
+	public void ASystemReleasedAndRetainedAgainBeforeTheNextFrameStaysRetained()
+	{
+		SceneRun.Start(0.1f);
+		Planet earth = Planets.Planets.GetPlanet(Names.Earth);
+		earth.RetainSystemGameObjects(false);
+		earth.RetainSystemGameObjects(true);
+		Program.Wait(0.1f);
+		Assert.True(earth.isRetained);
+		Assert.Contains(earth, Planet.RetainedGameObjects);
+	}
+
+	[Fact]
 	public void PlacesTheMoonFromItsHorizonsRowAtItsEpoch()
 	{
 		SceneRun.Start(0.1f);

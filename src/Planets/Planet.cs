@@ -300,11 +300,10 @@ namespace Planets
                 if(!saRetainedGameObjects.Contains(this))
                 {
                     saRetainedGameObjects.Add(this);
-                    // Re-retaining clears the flag only when the planet was absent, so a planet
-                    // both marked for removal and retained again stays marked and is removed by
-                    // the next flush.
-                    mbNeedsRemovingFromRetainList = false;
                 }
+                // Re-retaining clears a pending removal, so a planet marked for removal and
+                // retained again before the next flush stays in the list.
+                mbNeedsRemovingFromRetainList = false;
             }
             else
             {
