@@ -1,4 +1,5 @@
 using System.Globalization;
+using SCKeyFrameSystem;
 using UnityEngine;
 using Xunit;
 
@@ -79,6 +80,23 @@ public class TourTests
 		finally
 		{
 			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
+	public void KeyframesFollowingAPlanetSaveTheOffsetTheirLineHolds()
+	{
+		SceneRun.Start(0.1f);
+		// Tour5.txt's first position keyframe, and a look-at keyframe with the same offset from the Moon.
+		KeyFrame[] keyFrames = {
+			new KFPosition(new DataString("1,1,0,0,0,0,0,-1,-1,0,0,0,1,0.0000295,-0.0000035,0.0000881,Moon")),
+			new KFLookAt(new DataString("2,1,1,0,0,0,0,-1,-1,0,0,0,2,0.0000295,-0.0000035,0.0000881,Moon,0")) };
+		foreach (KeyFrame keyFrame in keyFrames)
+		{
+			string[] fields = keyFrame.GetDataAsString().Split(',');
+			Assert.Equal(0.0000295, double.Parse(fields[13], CultureInfo.InvariantCulture), 10);
+			Assert.Equal(-0.0000035, double.Parse(fields[14], CultureInfo.InvariantCulture), 10);
+			Assert.Equal(0.0000881, double.Parse(fields[15], CultureInfo.InvariantCulture), 10);
 		}
 	}
 

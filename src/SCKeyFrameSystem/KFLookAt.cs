@@ -104,8 +104,8 @@ namespace SCKeyFrameSystem
                 mqTargetAngle = (yRotation*xRotation*zRotation);
                 break;
             case LookAtType.Planet:
-                // Planet offsets are stored in ecliptic terms and converted on load. Saving writes
-                // the converted offset back without reversing the rotation.
+                // Planet offsets are stored in ecliptic terms and converted on load. Saving turns
+                // the offset back by the ecliptic.
                 mvFollowOffset = Planets.Planets.RotateVectorByInverseEcliptic( data.GetVector3Double() );
                 mObjectToFollow = getPlanetFromString( data.GetString() );
                 break;
@@ -173,7 +173,8 @@ namespace SCKeyFrameSystem
                 returnString = string.Format(CultureInfo.InvariantCulture, formatStringPosition, baseString, (int)meLookAtType, mqTargetAngle.eulerAngles.x, mqTargetAngle.eulerAngles.y, mqTargetAngle.eulerAngles.z, mfRollOffset);
                 break;
             case LookAtType.Planet:
-                returnString = string.Format(CultureInfo.InvariantCulture, formatStringObject, baseString, (int)meLookAtType, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, getEnumFromPlanetAsString(mObjectToFollow), mfRollOffset);					
+                Vector3 offset = Planets.Planets.RotateVectorByEcliptic( (Vector3)mvFollowOffset );
+                returnString = string.Format(CultureInfo.InvariantCulture, formatStringObject, baseString, (int)meLookAtType, offset.x, offset.y, offset.z, getEnumFromPlanetAsString(mObjectToFollow), mfRollOffset);					
                 break;
             case LookAtType.Ahead:
                 returnString = string.Format(CultureInfo.InvariantCulture, formatStringAhead, baseString, (int)meLookAtType, mfTimeAheadToLookAt, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, mfRollOffset);					

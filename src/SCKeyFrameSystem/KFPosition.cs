@@ -78,9 +78,8 @@ namespace SCKeyFrameSystem
 				break;
 			case PositionType.FollowPlanet:
 				mvTargetPosition = Vector3Double.zero;
-				// The saved offset has the ecliptic rotation removed on load. GetDataAsString
-				// writes mvFollowOffset back out without rotating it, so a save and reload cycle
-				// does not return the same stored numbers.
+				// The saved offset has the ecliptic rotation removed on load, and GetDataAsString
+				// turns it back by the ecliptic.
 				mvFollowOffset = Planets.Planets.RotateVectorByInverseEcliptic(data.GetVector3Double()); //need to remove ecliptic.
 				// The name is parsed case-insensitively into the Names enum. A name that does not
 				// parse makes Enum.Parse throw, and then the whole load fails.
@@ -156,7 +155,8 @@ namespace SCKeyFrameSystem
 			case PositionType.FollowPlanet:
 				// getEnumFromPlanetAsString casts to Planet, so a follow keyframe whose object is
 				// not a Planet cannot be saved.
-				return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2:F15},{3:F15},{4:F15},{5}", retString, (int)mePositionType, mvFollowOffset.x, mvFollowOffset.y, mvFollowOffset.z, this.getEnumFromPlanetAsString(mObjectToFollow));
+				Vector3 offset = Planets.Planets.RotateVectorByEcliptic((Vector3)mvFollowOffset);
+				return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2:F15},{3:F15},{4:F15},{5}", retString, (int)mePositionType, offset.x, offset.y, offset.z, this.getEnumFromPlanetAsString(mObjectToFollow));
 			default:
 				return retString;
 			}
