@@ -117,6 +117,9 @@ public class SkyJourneyTests
 		Assert.Contains("\"Tokyo\"", Program.Show());
 		Vector3 here = GameObject.Find("You are here Label").transform.position;
 		Assert.True(Vector3.Distance(here, GameObject.Find("London Label").transform.position) < 0.01f * here.magnitude);
+		// Places stand beside their neighbours: Djibouti by Addis Ababa, Maputo by Mbabane.
+		Assert.True(degreesApart(earth, "Djibouti, Djibouti", "Addis Ababa, Ethiopia") < 6f);
+		Assert.True(degreesApart(earth, "Maputo, Mozambique", "Mbabane, Swaziland") < 2f);
 
 		// Gazing at a place without a label on the day side (Asia at 02:30 UTC) draws the circle selector,
 		// then selects it with its label.
@@ -129,6 +132,14 @@ public class SkyJourneyTests
 		Assert.DoesNotContain("Circle Selector", Program.Show());
 		Assert.Contains("\"Colombo\"", Program.Show());
 		Assert.Empty(SceneRun.errors);
+	}
+
+	private static float degreesApart(Planet planet, string place, string otherPlace)
+	{
+		Vector3 position, normal, otherNormal;
+		planet.GetSurfaceDetail(place).GetSurfaceVectors(out position, out normal);
+		planet.GetSurfaceDetail(otherPlace).GetSurfaceVectors(out position, out otherNormal);
+		return Mathf.Acos(Vector3.Dot(normal.normalized, otherNormal.normalized)) * Mathf.Rad2Deg;
 	}
 
 	private static Vector3 surfacePoint(SurfaceDetail detail)

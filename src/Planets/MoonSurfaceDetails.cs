@@ -1385,7 +1385,7 @@ namespace Planets
                     "Apollo 14", -3.6733f, -17.4653f, Countries.United_States, new System.DateTime(1971, 2, 5), true, "Antares",
                     new[] { "Alan B. Shepard", "Edgar Mitchell" }, 2010, 2),
                 new LandingSiteManned   (
-                    "Apollo 15", 26.1008f, 3.6527f, Countries.United_States, new System.DateTime(1972, 7, 30), true, "Falcon",
+                    "Apollo 15", 26.1008f, 3.6527f, Countries.United_States, new System.DateTime(1971, 7, 30), true, "Falcon",
                     new[] { "David Scott", "James Irwin" }, 4015, 3),
                 new LandingSiteManned   (
                     "Apollo 16", -8.9913f, 15.5144f, Countries.United_States, new System.DateTime(1972, 4, 21), true, "Orion",
@@ -1400,7 +1400,7 @@ namespace Planets
                 new LandingSite   ("Luna-17", 38.17f, -35f, Countries.Russian_Federation, new System.DateTime(1970, 11, 17), true),
                 new LandingSite   ("Luna-18 Crash Site", 3.34f, 56.3f, Countries.Russian_Federation, new System.DateTime(1971, 9, 2),
                                    false),
-                new LandingSite   ("Luna-20", 3.57f, 56.5f, Countries.Russian_Federation, new System.DateTime(1971, 9, 2), true),
+                new LandingSite   ("Luna-20", 3.57f, 56.5f, Countries.Russian_Federation, new System.DateTime(1972, 2, 21), true),
                 new LandingSite   ("Luna-21", 25.85f, 30.45f, Countries.Russian_Federation, new System.DateTime(1973, 1, 8), true),
                 new LandingSite   ("Luna-23 Crash Site", 12.6669f, 62.1511f, Countries.Russian_Federation, new System.DateTime(1974, 10, 28), false),
                 new LandingSite   ("Luna-24", 12.25f, 62.2f, Countries.Russian_Federation, new System.DateTime(1976, 8, 9), true),
